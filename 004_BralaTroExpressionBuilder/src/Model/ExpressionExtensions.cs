@@ -41,10 +41,10 @@ namespace BralaTro.ExpressionBuilder.Model
         /// <param name="modelItem"></param>
         /// <param name="path"></param>
         /// <returns></returns>
-        public static object Expression(this ModelItem modelItem, string path)
+        public static object Expression<T>(this ModelItem modelItem, string path)
         {
-            System.Activities.InArgument<string> argument = null;
-            argument = modelItem.Properties[path].ComputedValue as System.Activities.InArgument<string>;
+            System.Activities.InArgument<T> argument = null;
+            argument = modelItem.Properties[path].ComputedValue as System.Activities.InArgument<T>;
             return argument != null ? argument.Expression.ToString() : string.Empty;
         }
 
@@ -59,6 +59,27 @@ namespace BralaTro.ExpressionBuilder.Model
             ModelItem value = null;
             if (activity != null)
                 value = GetParent(activity, baseTypeName);
+            return value;
+        }
+
+        /// <summary>
+        /// Get the Sequence that the activity stands in, whose activities set the value that its
+        /// argument at path reads; the activity itself when it stands in none
+        /// </summary>
+        /// <param name="activity"></param>
+        /// <param name="path"></param>
+        /// <returns></returns>
+        public static ModelItem SequenceActivity(this ModelItem activity, string path)
+        {
+            ModelItem value = activity;
+            for (ModelItem mi = activity.Parent; mi != null; mi = mi.Parent)
+            {
+                if (mi.ItemType == typeof(System.Activities.Statements.Sequence))
+                {
+                    value = mi;
+                    break;
+                }
+            }
             return value;
         }
 
