@@ -47,7 +47,7 @@ namespace BralaTro.Tests
 
             var items = new SharePointItemFields(Site.Url, "Tasks").Items;
 
-            Assert.Equal(new[] { "Title", "PercentComplete" }, items.Select(i => i.Name));
+            Assert.Equal(new[] { "Title", "Hours" }, items.Select(i => i.Name));
             Assert.Null(items[0].Value);
         }
 

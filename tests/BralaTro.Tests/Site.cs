@@ -20,9 +20,9 @@ namespace BralaTro.Tests
   <User Id='5' Name='Team Site Members' Account='Team Site Members' ContentType='SharePointGroup' />
   <List Title='Tasks'>
     <Field InternalName='Title' Title='Title' Type='Text' />
-    <Field InternalName='PercentComplete' Title='% Complete' Type='Number' />
-    <Item Title='Budget review' PercentComplete='0.5' />
-    <Item Title='Project plan' PercentComplete='0' />
+    <Field InternalName='Hours' Title='Hours' Type='Number' />
+    <Item Title='Budget review' Hours='6' />
+    <Item Title='Project plan' Hours='2' />
   </List>
   <List Title='Shared Documents'>
     <Field InternalName='FileLeafRef' Title='Name' Type='File' />

@@ -87,6 +87,27 @@ namespace BralaTro.Activities.OfficeXml
         }
 
         /// <summary>
+        /// Reads the document DocumentName from the library LibraryTitle at Url and sets the values
+        /// of its content parts, its item's field values and its file information.
+        /// </summary>
+        protected override void Execute(NativeActivityContext context)
+        {
+            documentName = DocumentName.Get(context);
+            using (var clientContext = ClientContext(context))
+            {
+                var item = Common.DocumentItem(clientContext, LibraryTitle.Get(context), documentName);
+                var fileInformation = Microsoft.SharePoint.Client.File.OpenBinaryDirect(clientContext, (string)item["FileRef"]);
+                fileStream = fileInformation.Stream;
+
+                FillParts();
+
+                ContentParts.Set(context, contentParts);
+                ArgFileMetaData.Set(context, item.FieldValues);
+                ArgFileInformation.Set(context, fileInformation);
+            }
+        }
+
+        /// <summary>
         /// Rebuilds contentParts on every call. A null fileStream leaves the dictionary empty. The
         /// extension check is case-sensitive, so ".DOCX" or any other type also leaves it empty.
         /// </summary>
@@ -137,8 +158,7 @@ namespace BralaTro.Activities.OfficeXml
                          where (c is DocumentFormat.OpenXml.Wordprocessing.SdtBlock || c is DocumentFormat.OpenXml.Wordprocessing.SdtRun || c is DocumentFormat.OpenXml.Wordprocessing.SdtCell) &&
                              (((DocumentFormat.OpenXml.Wordprocessing.StringType)c.Descendants<DocumentFormat.OpenXml.Wordprocessing.Tag>().FirstOrDefault()).Val).ToString() == reference
                          select c.InnerText;
-                        if(iEnum.Count() > 0)
-                            value = iEnum.First().ToString();
+                        value = iEnum.Count() > 0 ? iEnum.First().ToString() : string.Empty;
 
                         // The reference expression is the dictionary key, so two parts with the
                         // same reference make Add throw ArgumentException.
