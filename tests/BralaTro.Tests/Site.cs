@@ -48,6 +48,7 @@ namespace BralaTro.Tests
             {
                 _server = new SiteServer.SiteServer(siteFile, Url);
                 BralaTro.SharePoint.Properties.Settings.Default.SharePointUrl = Url;
+                BralaTroAddin.Properties.Settings.Default.SharePointUrl = Url;
             }
             else
                 _server.Load(siteFile);

@@ -2,7 +2,6 @@ using System.Activities;
 using System.Diagnostics;
 using System.Dynamic;
 using Microsoft.Office.Interop.Access;
-using Microsoft.Practices.EnterpriseLibrary.Security;
 using Microsoft.VisualBasic;
 
 namespace BralaTroAddin

@@ -22,7 +22,7 @@ namespace BralaTroAddin
            // ArgFormName and ArgTextBoxName must both be set; a null value throws on ToString, and
            // the named form must be open in AllForms with a control of that name that is a text
            // box, or the cast fails.
-           TextBox AccessTextBox = (TextBox)ThisDatabase.AllForms[ArgFormName.ToString()].Controls[ArgTextBoxName.ToString()];
+           TextBox AccessTextBox = (TextBox)ThisDatabase.AllForms[ArgFormName.ToString()].Controls(ArgTextBoxName.ToString());
            // RGB(0, 0, 0) yields 0, so the border becomes black.
            AccessTextBox.BorderColor = Information.RGB(0, 0, 0);
         }

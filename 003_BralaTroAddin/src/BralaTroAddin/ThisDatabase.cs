@@ -72,7 +72,7 @@ namespace BralaTroAddin
       }
     }
 
-    public static Database CurrentDb
+    public static Microsoft.Office.Interop.Access.Dao.Database CurrentDb
     {
       get
       {

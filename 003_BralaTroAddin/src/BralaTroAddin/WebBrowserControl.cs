@@ -84,6 +84,24 @@ namespace BralaTroAddin
             return true;
         }
 
+        /// <summary>
+        /// Reaches the page of the Access web browser control and joins its events to the
+        /// handlers above.
+        /// </summary>
+        public WebBrowserControl(Microsoft.Office.Interop.Access.WebBrowserControl wbc)
+        {
+            _wbc = wbc;
+            _interopWBC = (SHDocVw.WebBrowser)_wbc.Object;
+            _htmlDocument = (mshtml.HTMLDocument)_interopWBC.Document;
+            _htmlDocumentEvents = (mshtml.HTMLDocumentEvents2_Event)_htmlDocument;
+            _htmlDocumentEvents.onclick += _htmlDocumentEvents_onclick;
+            _htmlDocumentEvents.onkeydown += _htmlDocumentEvents_onkeydown;
+            _htmlDocumentEvents.onmousedown += _htmlDocumentEvents_onmousedown;
+            _htmlDocumentEvents.onmouseup += _htmlDocumentEvents_onmouseup;
+            _htmlDocumentEvents.onmouseover += _htmlDocumentEvents_onmouseover;
+            _htmlDocumentEvents.onmouseout += _htmlDocumentEvents_onmouseout;
+        }
+
         // Public Methods and Properties
         public void SetFocus() { _wbc.SetFocus(); }
 

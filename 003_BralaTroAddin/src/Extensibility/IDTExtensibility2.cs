@@ -9,7 +9,6 @@ namespace Extensibility
 	/// id, not by name.
 	/// </summary>
 	[Guid("B65AD801-ABAF-11D0-BB8B-00A0C90F2744")]
-	[TypeIdentifier]
 	[ComImport]
 	public interface IDTExtensibility2
 	{

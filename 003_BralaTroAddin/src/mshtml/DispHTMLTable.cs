@@ -9,7 +9,6 @@ namespace mshtml
 	/// must match the host.
 	/// </summary>
 	[Guid("3050F532-98B5-11CF-BB82-00AA00BDCE0B")]
-	[TypeIdentifier]
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	public interface DispHTMLTable

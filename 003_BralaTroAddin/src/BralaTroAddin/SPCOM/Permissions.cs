@@ -4,7 +4,7 @@ using System.Linq;
 using System.Security.Principal;
 using System.Diagnostics;
 using System.Net;
-using BralaTroAddin.TeamSiteServiceReference;
+using BralaTro.SharePoint.TeamSiteServiceReference;
 using Microsoft.SharePoint.Client;
 
 namespace BralaTroAddin.SPCOM

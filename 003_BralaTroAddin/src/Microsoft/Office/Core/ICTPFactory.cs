@@ -9,7 +9,6 @@ namespace Microsoft.Office.Core
 	/// IDispatch-only.
 	/// </summary>
 	[Guid("000C033D-0000-0000-C000-000000000046")]
-	[TypeIdentifier]
 	[ComImport]
 	public interface ICTPFactory
 	{
