@@ -7,7 +7,7 @@ INSERT INTO MSysObjects VALUES
   ('Dashboard', 'Form', 1),
   ('NotePanel', 'Form', 1),
   ('TaskPanel', 'Form', 1),
-  ('Project Summary', 'Report', 1);
+  ('Projects', 'Report', 1);
 
 CREATE TABLE MSysControls (Object TEXT NOT NULL, Name TEXT NOT NULL, ControlType TEXT NOT NULL, Value TEXT);
 INSERT INTO MSysControls VALUES
@@ -25,7 +25,7 @@ INSERT INTO MSysControls VALUES
   ('NotePanel', 'closeCommand', 'CommandButton', 'Close'),
   ('TaskPanel', 'captionLabel', 'Label', 'Tasks'),
   ('TaskPanel', 'closeCommand', 'CommandButton', 'Close'),
-  ('Project Summary', 'titleLabel', 'Label', 'Project Summary');
+  ('Projects', 'titleLabel', 'Label', 'Project Summary');
 
 -- Workflows that the add-in loads by name and runs.
 CREATE TABLE Activities (ActivityName TEXT PRIMARY KEY, Activity TEXT NOT NULL);
@@ -40,5 +40,6 @@ INSERT INTO Activities VALUES ('BudgetWorkflow.xaml',
   <Sequence>
     <local:ResetValue ArgFormName="Dashboard" ArgTextBoxName="Budget" />
     <local:ValidValueActivity ArgFormName="Dashboard" ArgTextBoxName="Budget" />
+    <local:NotePanelFormActivity ArgCaption="Budget Notes" />
   </Sequence>
 </Activity>');

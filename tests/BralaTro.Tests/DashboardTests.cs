@@ -1,0 +1,146 @@
+using System;
+using System.Activities;
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using BralaTroAddin;
+using Xunit;
+using TextBox = Microsoft.Office.Interop.Access.TextBox;
+
+namespace BralaTro.Tests
+{
+    public class DashboardTests
+    {
+        private static TextBox OpenDashboardBudget()
+        {
+            Access.Run("ribbon dashboardButton");
+            Assert.True(ThisDatabase.AllForms["Dashboard"].IsLoaded);
+            return (TextBox)ThisDatabase.AllForms["Dashboard"].Controls("Budget");
+        }
+
+        [Fact]
+        public void TypingABudgetRunsTheStoredWorkflowAndAWordFailsBeforeIt()
+        {
+            TextBox budget = OpenDashboardBudget();
+            WorkflowInvoker.Invoke(new ResetValue { ArgFormName = "Dashboard", ArgTextBoxName = "Budget" });
+
+            Assert.Equal("ok", Access.Run("type Dashboard Budget 15000"));
+            var watch = Stopwatch.StartNew();
+            while (!Access.Run("print NotePanel").Contains("captionLabel: Budget Notes") && watch.ElapsedMilliseconds < 10000)
+                Thread.Sleep(50);
+            Assert.Equal(0xFF0000, budget.BorderColor);
+            Assert.Contains("captionLabel: Budget Notes", Access.Run("print NotePanel"));
+            Access.Run("close NotePanel");
+
+            WorkflowInvoker.Invoke(new ResetValue { ArgFormName = "Dashboard", ArgTextBoxName = "Budget" });
+            Assert.StartsWith("error: FormatException", Access.Run("type Dashboard Budget many"));
+            Thread.Sleep(500);
+            Assert.Equal(0, budget.BorderColor);
+        }
+
+        [Fact]
+        public void DoubleClickingTheTitleShowsItsValue()
+        {
+            OpenDashboardBudget();
+
+            Assert.Contains("Subform Title Control DblClick - Website Redesign", Access.Dialog("dblclick Dashboard titleTextbox"));
+        }
+
+        [Fact]
+        public void ClosingTheDashboardHidesThePaneAndDetachesItsHandlers()
+        {
+            OpenDashboardBudget();
+            Access.Run("ribbon managedObjectsButton");
+            Assert.Contains("Managed Objects", Access.Run("windows"));
+
+            Access.Run("close Dashboard");
+
+            FormView dashboard = ThisDatabase.AllForms["Dashboard"];
+            Assert.False(dashboard.IsLoaded);
+            Assert.DoesNotContain("Managed Objects", Access.Run("windows"));
+            foreach (string handlers in new[] { "onAfterUpdate", "onUnloading", "onUnloaded" })
+                Assert.Null((typeof(FormView).GetField(handlers, BindingFlags.NonPublic | BindingFlags.Instance)
+                    ?? typeof(SurfaceView).GetField(handlers, BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(dashboard));
+        }
+
+        [Fact]
+        public void PointingAtACellColoursItAndLeavesTheHeaderAlone()
+        {
+            OpenDashboardBudget();
+
+            Access.Run("cell Dashboard webBrowser mouseover 1 0");
+            Assert.Contains("| Website Redesign [#FFCC66] |", Access.Run("print Dashboard"));
+            Access.Run("cell Dashboard webBrowser mousedown 1 0");
+            Assert.Contains("| Website Redesign [red] |", Access.Run("print Dashboard"));
+            Access.Run("cell Dashboard webBrowser mouseup 1 0");
+            Access.Run("cell Dashboard webBrowser mouseout 1 0");
+            Access.Run("cell Dashboard webBrowser mouseover 0 0");
+            Access.Run("cell Dashboard webBrowser mouseout 0 1");
+
+            string page = Access.Run("print Dashboard");
+            Assert.Contains("| Website Redesign [white] |", page);
+            Assert.Contains("| Project [silver] | Budget [silver] |", page);
+        }
+
+        [Fact]
+        public void PermissionsFormListsTheSitesPeople()
+        {
+            Site.Serve(Site.TeamSite);
+
+            string windows = Access.Dialog("gallery msppButton 1");
+
+            Assert.Contains("Can manage the site: Yes", windows);
+            Assert.Contains(@"Anna Lind | CONTOSO\anna", windows);
+            Assert.Contains(@"Bo Berg | CONTOSO\bo", windows);
+            Assert.DoesNotContain("System Account", windows);
+        }
+
+        [Fact]
+        public void EachPaneButtonReplacesTheOpenPane()
+        {
+
+            Access.Run("ribbon managedObjectsButton");
+            Assert.Contains("Managed Objects", Access.Run("windows"));
+            Access.Run("ribbon SQLXml");
+            string windows = Access.Run("windows");
+            Assert.Contains("SQL Server 2005/2008 Xml Sample", windows);
+            Assert.DoesNotContain("Managed Objects", windows);
+            Access.Run("ribbon managedObjectsButton");
+            Assert.DoesNotContain("SQL Server", Access.Run("windows"));
+
+            Access.Run("dismiss");
+            Assert.Equal("", Access.Run("windows"));
+        }
+
+        [Fact]
+        public void SurfacesOpenWithAWhereConditionAsTheirFilterAndUnloadWhenClosed()
+        {
+            OpenDashboardBudget();
+            FormView taskPanel = ThisDatabase.AllForms["TaskPanel"];
+            ReportView projects = ThisDatabase.AllReports["Projects"];
+
+            taskPanel.Open("Status = 'Open'");
+            projects.Open("Budget > 10000");
+
+            Assert.Equal("Status = 'Open'", taskPanel.Filter);
+            Assert.Equal("Budget > 10000", projects.Filter);
+            Assert.Equal("Project Summary", ((Microsoft.Office.Interop.Access.Label)projects.Controls("titleLabel")).Caption);
+            Access.Run("close TaskPanel");
+            Access.Run("close Projects");
+            Assert.False(taskPanel.IsLoaded || projects.IsLoaded);
+        }
+
+        [Fact]
+        public void NotePanelsEmailButtonShowsItsMessage()
+        {
+            OpenDashboardBudget();
+            WorkflowInvoker.Invoke(new NotePanelFormActivity { ArgCaption = "Budget notes" });
+
+            string windows = Access.Dialog("click NotePanel EmailCommand");
+
+            Assert.Contains("Budget notes", windows);
+            Assert.Contains("Send Email ...", windows);
+            Access.Run("close NotePanel");
+        }
+    }
+}
