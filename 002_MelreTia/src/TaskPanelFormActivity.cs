@@ -1,8 +1,7 @@
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Access;
 using CommandButton = Microsoft.Office.Interop.Access.CommandButton;
-using ListBox = Microsoft.Office.Interop.Access.ListBox;
-using BralaTro.Common;
+using BralaTroAddin;
 
 
 namespace MelreTia

@@ -4,6 +4,7 @@ using System.Activities.Presentation;
 using System.Activities.Presentation.Toolbox;
 using BralaTro.Activities;
 using BralaTro.Activities.OfficeXml;
+using BralaTro.Activities.SharePointCSOM;
 using BralaTro.ExtensionMethods;
 using System.Activities.Statements; // Assign, Flowchart
 using System.IO;

@@ -1,12 +1,13 @@
 using System;
 using System.Activities;
+using BralaTroAddin;
 
-namespace MelreTia
+namespace BralaTro.Activities.ViewPublishers
 {
     /// <summary>
     /// Test activity, changes the color of the specified textbox on the specified form.
     /// </summary>
-    public sealed class TextBoxFormatting : CodeActivity
+    public sealed class FormattingActivity : CodeActivity
     {
 
         #region Properties
