@@ -148,15 +148,9 @@ namespace Microsoft.SharePoint.Client
         internal Field(XElement field)
         {
             InternalName = (string)field.Attribute("InternalName");
-            Title = (string)field.Attribute("Title");
-            TypeAsString = (string)field.Attribute("Type");
         }
 
         public string InternalName { get; private set; }
-
-        public string Title { get; private set; }
-
-        public string TypeAsString { get; private set; }
     }
 
     public sealed class FieldCollection : ClientObject, IEnumerable<Field>

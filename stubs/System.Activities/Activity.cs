@@ -122,15 +122,17 @@ namespace System.Activities
     public sealed class NativeActivityMetadata
     {
         internal readonly List<Variable> ImplementationVariables = new List<Variable>();
-        internal Collection<Activity> Children;
 
         internal NativeActivityMetadata()
         {
         }
 
+        /// <summary>
+        /// The children that the activity may schedule; this stand-in schedules none, and an
+        /// activity that holds children reads them itself.
+        /// </summary>
         public void SetChildrenCollection(Collection<Activity> children)
         {
-            Children = children;
         }
 
         public void AddImplementationVariable(Variable variable)

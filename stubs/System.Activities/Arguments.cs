@@ -52,12 +52,6 @@ namespace System.Activities
             Expression = new Literal<T>(constValue);
         }
 
-        public InArgument(Activity<T> expression)
-            : this()
-        {
-            Expression = expression;
-        }
-
         public new T Get(ActivityContext context)
         {
             return (T)base.Get(context);
@@ -66,11 +60,6 @@ namespace System.Activities
         public static implicit operator InArgument<T>(T constValue)
         {
             return new InArgument<T>(constValue);
-        }
-
-        public static implicit operator InArgument<T>(Activity<T> expression)
-        {
-            return new InArgument<T>(expression);
         }
     }
 

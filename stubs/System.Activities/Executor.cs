@@ -134,7 +134,7 @@ namespace System.Activities
                 var values = arguments
                     .Where(a => query.Arguments.Contains("*") || query.Arguments.Contains(a.Key))
                     .ToDictionary(a => a.Key, a => scope.Find(a.Value).Value);
-                participant.Track(new ActivityStateRecord(new ActivityInfo(activity.DisplayName), ActivityStates.Closed, values), TimeSpan.FromSeconds(30));
+                participant.Track(new ActivityStateRecord(new ActivityInfo(activity.DisplayName), values), TimeSpan.FromSeconds(30));
             }
         }
     }
@@ -226,11 +226,6 @@ namespace System.Activities
     {
         private readonly Activity _workflow;
         private readonly IDictionary<string, object> _inputs;
-
-        public WorkflowApplication(Activity workflowDefinition)
-            : this(workflowDefinition, null)
-        {
-        }
 
         public WorkflowApplication(Activity workflowDefinition, IDictionary<string, object> inputs)
         {

@@ -9,16 +9,12 @@ namespace System.Activities.Expressions
 {
     public sealed class Literal<T> : CodeActivity<T>
     {
-        public Literal()
-        {
-        }
-
         public Literal(T value)
         {
             Value = value;
         }
 
-        public T Value { get; set; }
+        public T Value { get; private set; }
 
         protected override T Execute(CodeActivityContext context)
         {
@@ -36,16 +32,12 @@ namespace Microsoft.VisualBasic.Activities
 {
     public sealed class VisualBasicValue<TResult> : CodeActivity<TResult>
     {
-        public VisualBasicValue()
-        {
-        }
-
         public VisualBasicValue(string expressionText)
         {
             ExpressionText = expressionText;
         }
 
-        public string ExpressionText { get; set; }
+        public string ExpressionText { get; private set; }
 
         protected override TResult Execute(CodeActivityContext context)
         {

@@ -20,8 +20,6 @@ namespace System.Activities.Tracking
             Queries = new Collection<TrackingQuery>();
         }
 
-        public string Name { get; set; }
-
         public Collection<TrackingQuery> Queries { get; private set; }
     }
 
@@ -66,16 +64,13 @@ namespace System.Activities.Tracking
 
     public sealed class ActivityStateRecord : TrackingRecord
     {
-        internal ActivityStateRecord(ActivityInfo activity, string state, IDictionary<string, object> arguments)
+        internal ActivityStateRecord(ActivityInfo activity, IDictionary<string, object> arguments)
         {
             Activity = activity;
-            State = state;
             Arguments = arguments;
         }
 
         public ActivityInfo Activity { get; private set; }
-
-        public string State { get; private set; }
 
         public IDictionary<string, object> Arguments { get; private set; }
     }
