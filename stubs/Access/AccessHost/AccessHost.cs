@@ -264,15 +264,15 @@ namespace AccessHost
             return "ok";
         }
 
+        /// <summary>
+        /// The open windows but Access's own: its main window and those of its forms and reports,
+        /// plain windows titled with their names.
+        /// </summary>
         private IEnumerable<Form> Windows()
         {
-            var accessWindows = new HashSet<Form>(Application.OpenObjects.Select(o => o.Controls.Cast<Access.Control>().Select(c => c.Name).Any() ? FindForm(o) : null));
-            return System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f != _window && !accessWindows.Contains(f) && f.Visible).ToList();
-        }
-
-        private static Form FindForm(Access.ObjectWindow window)
-        {
-            return System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == window.Name);
+            return System.Windows.Forms.Application.OpenForms.Cast<Form>()
+                .Where(f => f != _window && f.Visible && !(f.GetType() == typeof(Form) && Application.OpenObjects.Any(o => o.Name == f.Text)))
+                .ToList();
         }
 
         private static string Print(Access.ObjectWindow window)
