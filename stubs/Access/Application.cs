@@ -17,8 +17,8 @@ namespace Microsoft.Office.Interop.Access
     public enum AcWindowMode { acWindowNormal = 0 }
     public enum AcView { acViewReport = 5 }
     public enum AcObjectType { acForm = 2, acReport = 3 }
-    public enum AcCloseSave { acSavePrompt = 0, acSaveYes = 1, acSaveNo = 2 }
-    public enum AcQuitOption { acQuitPrompt = 0, acQuitSaveAll = 1, acQuitSaveNone = 2 }
+    public enum AcCloseSave { acSavePrompt = 0, acSaveNo = 2 }
+    public enum AcQuitOption { acQuitSaveAll = 1 }
 
     public class Application
     {

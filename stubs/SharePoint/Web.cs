@@ -57,11 +57,9 @@ namespace Microsoft.SharePoint.Client
 
     public enum PermissionKind
     {
-        EmptyMask = 0,
         ViewListItems = 1,
         AddListItems = 2,
         EditListItems = 3,
-        DeleteListItems = 4,
         ManageLists = 12,
         ManageWeb = 31
     }

@@ -1,9 +1,7 @@
 // Stand-in for System.Activities, the .NET Framework's WF4 engine, which no package registry
 // serves: it runs a workflow depth first on one thread, each activity with its arguments in a
-// scope of its own, and reports each closed activity to the tracking participants.
-using System.Activities.Tracking;
+// scope of its own.
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
 
@@ -65,13 +63,6 @@ namespace System.Activities
 
     internal sealed class Executor
     {
-        private readonly List<TrackingParticipant> _participants;
-
-        public Executor(IEnumerable<TrackingParticipant> participants)
-        {
-            _participants = participants.ToList();
-        }
-
         public IDictionary<string, object> Run(Activity workflow, IDictionary<string, object> inputs)
         {
             return Execute(workflow, new Scope(null), inputs ?? new Dictionary<string, object>());
@@ -100,7 +91,6 @@ namespace System.Activities
             var outputs = new Dictionary<string, object>();
             foreach (KeyValuePair<string, Argument> argument in arguments.Where(a => a.Value.Direction == ArgumentDirection.Out))
                 outputs[argument.Key] = scope.Find(argument.Value).Value;
-            Track(activity, arguments, scope);
             return outputs;
         }
 
@@ -120,23 +110,6 @@ namespace System.Activities
         {
             return type.IsValueType ? Activator.CreateInstance(type) : null;
         }
-
-        private void Track(Activity activity, List<KeyValuePair<string, Argument>> arguments, Scope scope)
-        {
-            foreach (TrackingParticipant participant in _participants)
-            {
-                ActivityStateQuery query = participant.TrackingProfile == null ? new ActivityStateQuery { States = { "*" }, Arguments = { "*" } }
-                    : participant.TrackingProfile.Queries.OfType<ActivityStateQuery>().FirstOrDefault(q =>
-                        (q.ActivityName == "*" || q.ActivityName == activity.DisplayName) &&
-                        (q.States.Contains("*") || q.States.Contains(ActivityStates.Closed)));
-                if (query == null)
-                    continue;
-                var values = arguments
-                    .Where(a => query.Arguments.Contains("*") || query.Arguments.Contains(a.Key))
-                    .ToDictionary(a => a.Key, a => scope.Find(a.Value).Value);
-                participant.Track(new ActivityStateRecord(new ActivityInfo(activity.DisplayName), values), TimeSpan.FromSeconds(30));
-            }
-        }
     }
 
     public static class WorkflowInvoker
@@ -151,7 +124,7 @@ namespace System.Activities
         /// </summary>
         public static IDictionary<string, object> Invoke(Activity workflow, IDictionary<string, object> inputs)
         {
-            return new Executor(Enumerable.Empty<TrackingParticipant>()).Run(workflow, inputs);
+            return new Executor().Run(workflow, inputs);
         }
 
         public static TResult Invoke<TResult>(Activity<TResult> workflow)
@@ -160,63 +133,27 @@ namespace System.Activities
         }
     }
 
-    public enum ActivityInstanceState
-    {
-        Executing,
-        Closed,
-        Canceled,
-        Faulted
-    }
-
     public enum UnhandledExceptionAction
     {
-        Abort,
-        Cancel,
         Terminate
-    }
-
-    public sealed class WorkflowInstanceExtensionManager
-    {
-        internal readonly List<object> Extensions = new List<object>();
-
-        public void Add(object singletonExtension)
-        {
-            Extensions.Add(singletonExtension);
-        }
     }
 
     public class WorkflowApplicationCompletedEventArgs : EventArgs
     {
-        internal WorkflowApplicationCompletedEventArgs(ActivityInstanceState completionState, Exception terminationException, IDictionary<string, object> outputs)
+        internal WorkflowApplicationCompletedEventArgs(IDictionary<string, object> outputs)
         {
-            CompletionState = completionState;
-            TerminationException = terminationException;
             Outputs = outputs;
         }
 
-        public ActivityInstanceState CompletionState { get; private set; }
-        public Exception TerminationException { get; private set; }
         public IDictionary<string, object> Outputs { get; private set; }
     }
 
     public class WorkflowApplicationAbortedEventArgs : EventArgs
     {
-        internal WorkflowApplicationAbortedEventArgs(Exception reason)
-        {
-            Reason = reason;
-        }
-
-        public Exception Reason { get; private set; }
     }
 
     public class WorkflowApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        internal WorkflowApplicationUnhandledExceptionEventArgs(Exception unhandledException)
-        {
-            UnhandledException = unhandledException;
-        }
-
-        public Exception UnhandledException { get; private set; }
     }
 
     /// <summary>
@@ -231,10 +168,8 @@ namespace System.Activities
         {
             _workflow = workflowDefinition;
             _inputs = inputs;
-            Extensions = new WorkflowInstanceExtensionManager();
         }
 
-        public WorkflowInstanceExtensionManager Extensions { get; private set; }
         public Action<WorkflowApplicationCompletedEventArgs> Completed { get; set; }
         public Action<WorkflowApplicationAbortedEventArgs> Aborted { get; set; }
         public Func<WorkflowApplicationUnhandledExceptionEventArgs, UnhandledExceptionAction> OnUnhandledException { get; set; }
@@ -249,28 +184,17 @@ namespace System.Activities
             IDictionary<string, object> outputs;
             try
             {
-                outputs = new Executor(Extensions.Extensions.OfType<TrackingParticipant>()).Run(_workflow, _inputs);
+                outputs = new Executor().Run(_workflow, _inputs);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                UnhandledExceptionAction action = OnUnhandledException != null
-                    ? OnUnhandledException(new WorkflowApplicationUnhandledExceptionEventArgs(e))
-                    : UnhandledExceptionAction.Terminate;
-                if (action == UnhandledExceptionAction.Abort)
-                {
-                    if (Aborted != null)
-                        Aborted(new WorkflowApplicationAbortedEventArgs(e));
-                }
-                else if (Completed != null)
-                {
-                    Completed(action == UnhandledExceptionAction.Cancel
-                        ? new WorkflowApplicationCompletedEventArgs(ActivityInstanceState.Canceled, null, new Dictionary<string, object>())
-                        : new WorkflowApplicationCompletedEventArgs(ActivityInstanceState.Faulted, e, new Dictionary<string, object>()));
-                }
-                return;
+                // Terminate, the only action, ends the workflow; Completed then fires with no outputs.
+                if (OnUnhandledException != null)
+                    OnUnhandledException(new WorkflowApplicationUnhandledExceptionEventArgs());
+                outputs = new Dictionary<string, object>();
             }
             if (Completed != null)
-                Completed(new WorkflowApplicationCompletedEventArgs(ActivityInstanceState.Closed, null, outputs));
+                Completed(new WorkflowApplicationCompletedEventArgs(outputs));
         }
     }
 }

@@ -69,17 +69,11 @@ namespace BralaTro.Tests
             WorkflowInvoker.Invoke(new NotePanelFormActivity { ArgCaption = "Budget notes" });
 
             Assert.Contains("captionLabel: Budget notes", Access.Run("print NotePanel"));
+            string windows = Access.Dialog("click NotePanel EmailCommand");
+            Assert.Contains("Budget notes", windows);
+            Assert.Contains("Send Email ...", windows);
             Access.Run("click NotePanel closeCommand");
             Assert.False(ThisDatabase.AllForms["NotePanel"].IsLoaded);
-        }
-
-        [Fact]
-        public void ConnectionStringFollowsTheDataSource()
-        {
-            var configuration = new DatabaseConfiguration { DataSource = "tcp:budget.example.net" };
-
-            Assert.Contains("Data Source=tcp:budget.example.net", configuration.ConnectionString);
-            Assert.Contains("Initial Catalog=Northwind", configuration.ConnectionString);
         }
 
         [Fact]

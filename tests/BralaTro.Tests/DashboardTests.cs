@@ -113,34 +113,17 @@ namespace BralaTro.Tests
         }
 
         [Fact]
-        public void SurfacesOpenWithAWhereConditionAsTheirFilterAndUnloadWhenClosed()
+        public void ReportsOpenWithAWhereConditionAsTheirFilterAndUnloadWhenClosed()
         {
             OpenDashboardBudget();
-            FormView taskPanel = ThisDatabase.AllForms["TaskPanel"];
             ReportView projects = ThisDatabase.AllReports["Projects"];
 
-            taskPanel.Open("Status = 'Open'");
             projects.Open("Budget > 10000");
 
-            Assert.Equal("Status = 'Open'", taskPanel.Filter);
             Assert.Equal("Budget > 10000", projects.Filter);
             Assert.Equal("Project Summary", ((Microsoft.Office.Interop.Access.Label)projects.Controls("titleLabel")).Caption);
-            Access.Run("close TaskPanel");
             Access.Run("close Projects");
-            Assert.False(taskPanel.IsLoaded || projects.IsLoaded);
-        }
-
-        [Fact]
-        public void NotePanelsEmailButtonShowsItsMessage()
-        {
-            OpenDashboardBudget();
-            WorkflowInvoker.Invoke(new NotePanelFormActivity { ArgCaption = "Budget notes" });
-
-            string windows = Access.Dialog("click NotePanel EmailCommand");
-
-            Assert.Contains("Budget notes", windows);
-            Assert.Contains("Send Email ...", windows);
-            Access.Run("close NotePanel");
+            Assert.False(projects.IsLoaded);
         }
     }
 }

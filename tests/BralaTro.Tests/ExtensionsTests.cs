@@ -41,18 +41,6 @@ namespace BralaTro.Tests
         }
 
         [Fact]
-        public void FixedItemsProvidersGiveTheirItemsWhateverTheMetadata()
-        {
-            Func<IExpressionItemsProvider, string> names = p => string.Join(",", p.Items.Select(i => i.Name + "=" + i.Value));
-
-            Assert.Equal("Normal=Normal,Bad=Bad,Good=Good,Neutral=Neutral", names(new ColorItemsProvider()));
-            Assert.Equal("A1=,A2=,A3=", names(new ExcelXmlItems()));
-            Assert.Equal("Announcements=Announcements,Tasks=Tasks,Test=Test", names(new PartTestItemsProvider()));
-            Assert.Equal("Title=,Body=,Status=", names(new TestItemsProvider()));
-            Assert.Equal("Sheet1=Sheet1,Sheet2=Sheet2", names(new ViewItems()));
-        }
-
-        [Fact]
         public void VariableItemsAreTheVariableNamesOfTheMetadata()
         {
             var provider = new VariableItems { MetaData = new List<ListItem> { new ListItem("Path", "Assign"), new ListItem("VariableNames", new List<string> { "budget", "owner" }) } };

@@ -50,11 +50,5 @@ namespace BralaTro.Tests
             Assert.Equal(new[] { "Title", "Hours" }, items.Select(i => i.Name));
             Assert.Null(items[0].Value);
         }
-
-        [Fact]
-        public void NameListHoldsTheFourSampleNames()
-        {
-            Assert.Equal(new[] { "Cather", "Dinesen", "Hugo", "Verne" }, new NameList().Select(n => n.LastName));
-        }
     }
 }

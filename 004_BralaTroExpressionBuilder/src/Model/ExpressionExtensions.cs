@@ -45,6 +45,8 @@ namespace BralaTro.ExpressionBuilder.Model
         {
             System.Activities.InArgument<T> argument = null;
             argument = modelItem.Properties[path].ComputedValue as System.Activities.InArgument<T>;
+            if (argument != null && argument.Expression is System.Activities.Expressions.Literal<T>)
+                return ((System.Activities.Expressions.Literal<T>)argument.Expression).Value;
             return argument != null ? argument.Expression.ToString() : string.Empty;
         }
 
@@ -63,8 +65,8 @@ namespace BralaTro.ExpressionBuilder.Model
         }
 
         /// <summary>
-        /// Get the Sequence that the activity stands in, whose activities set the value that its
-        /// argument at path reads; the activity itself when it stands in none
+        /// Get the nearest Sequence that holds the activity; the activity itself when none does
+        /// (path is not read)
         /// </summary>
         /// <param name="activity"></param>
         /// <param name="path"></param>

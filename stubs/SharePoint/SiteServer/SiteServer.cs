@@ -190,15 +190,13 @@ namespace SiteServer
         }
 
         /// <summary>
-        /// A CAML condition: And, Or, or a comparison of a field with a value of the given type.
+        /// A CAML condition: And, or a comparison of a field with a value of the given type.
         /// </summary>
         private static bool Test(XElement condition, XElement list, XElement item)
         {
             string op = condition.Name.LocalName;
             if (op == "And")
                 return condition.Elements().All(c => Test(c, list, item));
-            if (op == "Or")
-                return condition.Elements().Any(c => Test(c, list, item));
 
             string actual = Value(list, item, (string)condition.Element("FieldRef").Attribute("Name"));
             XElement value = condition.Element("Value");
