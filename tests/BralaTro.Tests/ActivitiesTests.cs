@@ -1,6 +1,7 @@
 using System;
 using System.Activities;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -158,22 +159,53 @@ namespace BralaTro.Tests
             })["HasPermission"]);
         }
 
-        [Fact]
-        public void ConnectionBuilderSignsInWithTheCredentialsOrTheWindowsAccount()
+        private static DataTable SelectProjects(ConnectionBuilderActivity connection, string view)
         {
-            var sqlLogin = WorkflowInvoker.Invoke(new ConnectionBuilderActivity
+            Sql.Start();
+            connection.DataSource = Sql.DataSource;
+            connection.InitialCatalog = "Northwind";
+            SqlConnectionStringBuilder builder = WorkflowInvoker.Invoke(connection);
+            return (DataTable)WorkflowInvoker.Invoke(new SelectDataTableActivity(), new Dictionary<string, object>
             {
-                DataSource = "tcp:budget.example.net",
-                InitialCatalog = "Northwind",
-                NetworkCredential = new InArgument<ICredentials>(new NetworkCredential("anna", "secret"))
-            });
-            var windows = WorkflowInvoker.Invoke(new ConnectionBuilderActivity { DataSource = ".", InitialCatalog = "Northwind" });
+                { "SqlConnectionBuilder", builder },
+                { "SqlViewName", view },
+                { "ColumnNames", new List<string> { "Project Name", "Budget" } },
+                { "InitialCatalog", "Northwind" }
+            })["DataTable"];
+        }
 
-            Assert.Equal("tcp:budget.example.net", sqlLogin.DataSource);
-            Assert.Equal("Northwind", sqlLogin.InitialCatalog);
-            Assert.Equal("anna", sqlLogin.UserID);
-            Assert.True(sqlLogin.Encrypt && !sqlLogin.IntegratedSecurity);
-            Assert.True(windows.IntegratedSecurity);
+        [Fact]
+        public void SelectDataTableReadsTheViewsColumnsAsTheSqlLoginOrWithWindowsSignIn()
+        {
+            DataTable table = SelectProjects(new ConnectionBuilderActivity
+            {
+                NetworkCredential = new InArgument<ICredentials>(new NetworkCredential("budget", "Budget-2026"))
+            }, "dbo.ProjectBudgets");
+
+            Assert.Equal(new[] { "Project Name", "Budget" }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new object[] { "Intranet", 8000 }, table.Rows[1].ItemArray);
+            Assert.Equal(3, SelectProjects(new ConnectionBuilderActivity(), "ProjectBudgets").Rows.Count);
+        }
+
+        [Fact]
+        public void AnUnknownViewOrAWrongPasswordEndsInASqlException()
+        {
+            Assert.Equal(208, Assert.Throws<SqlException>(() => SelectProjects(new ConnectionBuilderActivity(), "dbo.Plans")).Number);
+            Assert.Equal(18456, Assert.Throws<SqlException>(() => SelectProjects(new ConnectionBuilderActivity
+            {
+                NetworkCredential = new InArgument<ICredentials>(new NetworkCredential("budget", "budget"))
+            }, "dbo.ProjectBudgets")).Number);
+        }
+
+        [Fact]
+        public void ViewNamesAndViewSchemaDescribeTheDatabasesViews()
+        {
+            Sql.Start();
+            SqlConnectionStringBuilder builder = WorkflowInvoker.Invoke(new ConnectionBuilderActivity { DataSource = Sql.DataSource, InitialCatalog = "Northwind" });
+
+            Assert.Equal("ProjectBudgets=dbo.ProjectBudgets", string.Join(",", Common.ViewNames(builder).Select(i => i.Name + "=" + i.Value)));
+            Assert.Equal("Id=int,Project Name=nvarchar,Budget=int,Status=nvarchar",
+                string.Join(",", Common.ViewSchema("dbo.ProjectBudgets", builder).Select(i => i.Name + "=" + i.Value)));
         }
     }
 }

@@ -98,6 +98,7 @@ namespace BralaTro.Tests
         [Fact]
         public void EachPaneButtonReplacesTheOpenPane()
         {
+            Sql.Start();
 
             Access.Run("ribbon managedObjectsButton");
             Assert.Contains("Managed Objects", Access.Run("windows"));
@@ -124,6 +125,63 @@ namespace BralaTro.Tests
             Assert.Equal("Project Summary", ((Microsoft.Office.Interop.Access.Label)projects.Controls("titleLabel")).Caption);
             Access.Run("close Projects");
             Assert.False(projects.IsLoaded);
+        }
+
+        private static string ShowSqlPane()
+        {
+            Sql.Start();
+            OpenDashboardBudget();
+            Access.Run("ribbon SQLXml");
+            return Access.Run("windows");
+        }
+
+        [Fact]
+        public void SqlPaneShowsTheStoredProceduresRows()
+        {
+            string windows = ShowSqlPane();
+
+            Assert.Contains("Website Redesign | 12000 | In Progress | Design review next week.", windows);
+            Assert.Contains("Intranet | 8000 | Not Started | Waits for the new servers.", windows);
+            Assert.Contains("Mobile App | 20000 | Completed | Released in March.", windows);
+        }
+
+        [Fact]
+        public void NextAndPreviousBindTheFollowingAndThePreviousRowAndStopAtTheEnds()
+        {
+            ShowSqlPane();
+            for (int i = 0; i < 3; i++)
+                Access.Run("click Dashboard prevCommand");
+
+            Access.Run("click Dashboard nextCommand");
+            Assert.Contains("Project Name: Intranet", Access.Run("print Dashboard"));
+            Access.Run("click Dashboard nextCommand");
+            Assert.Equal("ok", Access.Run("click Dashboard nextCommand"));
+            string last = Access.Run("print Dashboard");
+            Assert.Contains("Project Name: Mobile App", last);
+            Assert.Contains("Notes: Released in March.", last);
+            Access.Run("click Dashboard prevCommand");
+            Assert.Contains("Budget: 8000", Access.Run("print Dashboard"));
+            Access.Run("click Dashboard prevCommand");
+            Assert.Equal("ok", Access.Run("click Dashboard prevCommand"));
+            Assert.Contains("Status: In Progress", Access.Run("print Dashboard"));
+            Access.Run("close Dashboard");
+        }
+
+        [Fact]
+        public void TablePartsLayTheRowsOutByRowAndByColumn()
+        {
+            ShowSqlPane();
+
+            Access.Run("gallery galleryTableParts 0");
+            string rows = Access.Run("print Dashboard");
+            Assert.Contains("| Project Name [silver] | Budget [silver] | Status [silver] | Notes [silver]", rows);
+            Assert.Contains("| Mobile App [] | 20000 [] | Completed [] | Released in March. []", rows);
+            Access.Run("gallery galleryTableParts 1");
+            string columns = Access.Run("print Dashboard");
+            Assert.Contains("|  [silver] | 0 [silver] | 1 [silver] | 2 [silver]", columns);
+            Assert.Contains("| Budget [Silver] | 12000 [] | 8000 [] | 20000 []", columns);
+            Assert.DoesNotContain("| Project Name [silver]", columns);
+            Access.Run("close Dashboard");
         }
     }
 }

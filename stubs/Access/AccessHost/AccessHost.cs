@@ -311,7 +311,10 @@ namespace AccessHost
                 else if (control is PropertyGrid && ((PropertyGrid)control).SelectedObject != null)
                     foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(((PropertyGrid)control).SelectedObject))
                         text.AppendLine().Append("  " + property.DisplayName + " = " + property.GetValue(((PropertyGrid)control).SelectedObject));
-                else if (control is TreeView || control is DataGridView || control is Label || control is TextBoxBase)
+                else if (control is DataGridView)
+                    foreach (DataGridViewRow row in ((DataGridView)control).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow))
+                        text.AppendLine().Append("  " + string.Join(" | ", row.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue)));
+                else if (control is TreeView || control is Label || control is TextBoxBase)
                     text.AppendLine().Append("  " + control.GetType().Name + " " + control.Name + ": " + control.Text);
             }
             return text.ToString();
