@@ -321,32 +321,18 @@ namespace SqlServer
         }
 
         /// <summary>
-        /// A parameter's value, of the types the client sends for strings and numbers.
+        /// A parameter's value: the project's parameters are strings, which the client sends as
+        /// nvarchar.
         /// </summary>
         private static object Value(BinaryReader reader)
         {
             byte type = reader.ReadByte();
-            if (type == 0x26)
-            {
-                reader.ReadByte();
-                int length = reader.ReadByte();
-                return length == 0 ? null : length == 8 ? reader.ReadInt64() : length == 4 ? reader.ReadInt32() : length == 2 ? reader.ReadInt16() : (object)reader.ReadByte();
-            }
-            if (type != 0xE7)
-                throw new NotSupportedException("Parameter type 0x" + type.ToString("X2"));
             int maxLength = reader.ReadUInt16();
+            if (type != 0xE7 || maxLength == 0xFFFF)
+                throw new NotSupportedException("Parameter type 0x" + type.ToString("X2"));
             reader.ReadBytes(5);
-            if (maxLength != 0xFFFF)
-            {
-                int length = reader.ReadUInt16();
-                return length == 0xFFFF ? null : Encoding.Unicode.GetString(reader.ReadBytes(length));
-            }
-            if (reader.ReadUInt64() == ulong.MaxValue)
-                return null;
-            var text = new MemoryStream();
-            for (int chunk = reader.ReadInt32(); chunk > 0; chunk = reader.ReadInt32())
-                text.Write(reader.ReadBytes(chunk), 0, chunk);
-            return Encoding.Unicode.GetString(text.ToArray());
+            int length = reader.ReadUInt16();
+            return length == 0xFFFF ? null : Encoding.Unicode.GetString(reader.ReadBytes(length));
         }
 
         /// <summary>
