@@ -32,6 +32,7 @@ namespace BralaTro.Tests
             {
                 document.AddMainDocumentPart().Document = new Document(new Body(
                     ContentControl("Owner", new Paragraph(new Run(new Text("Anna Lind")))),
+                    new SdtBlock(new SdtProperties(), new SdtContentBlock(new Paragraph(new Run(new Text("untagged"))))),
                     new Paragraph(new SdtRun(new SdtProperties(new Tag { Val = "Budget" }), new SdtContentRun(new Run(new Text("1200"))))),
                     ContentControl("Summary", new Table(new TableRow(new TableCell(new Paragraph(
                         new SdtRun(new SdtProperties(new Tag { Val = "Note" }), new SdtContentRun(new Run(new Text("On track")))))))))));
@@ -92,7 +93,7 @@ namespace BralaTro.Tests
         {
             ServeDocuments();
 
-            var controls = Common.ContentControls(Site.Url, "Budget.docx", "Shared Documents").ToDictionary(c => c.Name);
+            var controls = Common.ContentControls(Site.Url, "Budget.docx", "Shared Documents").Where(c => c.Name != null).ToDictionary(c => c.Name);
 
             Assert.True(controls["Owner"].IsRoot);
             Assert.False(controls["Budget"].IsRoot);

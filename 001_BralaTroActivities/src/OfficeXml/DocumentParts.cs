@@ -109,7 +109,7 @@ namespace BralaTro.Activities.OfficeXml
 
         /// <summary>
         /// Rebuilds contentParts on every call. A null fileStream leaves the dictionary empty. The
-        /// extension check is case-sensitive, so ".DOCX" or any other type also leaves it empty.
+        /// extension check ignores case; any other type also leaves it empty.
         /// </summary>
         private void FillParts()
         {
@@ -126,9 +126,9 @@ namespace BralaTro.Activities.OfficeXml
                 using (MemoryStream memoryStream = new MemoryStream())
                 {
                     Common.CopyStream(fileStream, memoryStream);
-                    if (Path.GetExtension(documentName) == ".docx")
+                    if (Path.GetExtension(documentName).ToLowerInvariant() == ".docx")
                         FillWordParts(memoryStream, namedRange, value);
-                    else if (Path.GetExtension(documentName) == ".xlsx")
+                    else if (Path.GetExtension(documentName).ToLowerInvariant() == ".xlsx")
                         FillCellParts(memoryStream, namedRange, value);
                 }
             }
@@ -153,10 +153,11 @@ namespace BralaTro.Activities.OfficeXml
                         reference = contentPart.Reference.Expression.ToString();
 
                         // Matches block, run and cell content controls whose first Tag value
-                        // equals the reference exactly. Only the first match's text is used.
+                        // equals the reference exactly; a control without a tag matches none.
+                        // Only the first match's text is used.
                         var iEnum = from c in wordDocument.MainDocumentPart.Document.Body.Descendants()
                          where (c is DocumentFormat.OpenXml.Wordprocessing.SdtBlock || c is DocumentFormat.OpenXml.Wordprocessing.SdtRun || c is DocumentFormat.OpenXml.Wordprocessing.SdtCell) &&
-                             (((DocumentFormat.OpenXml.Wordprocessing.StringType)c.Descendants<DocumentFormat.OpenXml.Wordprocessing.Tag>().FirstOrDefault()).Val).ToString() == reference
+                             (((DocumentFormat.OpenXml.Wordprocessing.StringType)c.Descendants<DocumentFormat.OpenXml.Wordprocessing.Tag>().FirstOrDefault())?.Val)?.ToString() == reference
                          select c.InnerText;
                         value = iEnum.Count() > 0 ? iEnum.First().ToString() : string.Empty;
 
