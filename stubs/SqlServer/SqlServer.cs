@@ -1,7 +1,8 @@
 // Stand-in for SQL Server, which can't be had here: a small TDS server on one database file. It
 // answers SQL Server Browser requests for its instance (UDP 1434), takes PRELOGIN (with TLS inside
 // it for encrypted connections), LOGIN7 (Windows sign-in without a check, as it stands for the
-// domain too; SQL logins checked against the file's CREATE LOGIN), SQL batches and RPC calls
+// domain too; SQL logins checked against the file's CREATE LOGIN; the one database is named after
+// the file), SQL batches and RPC calls
 // (sp_executesql and the file's stored procedures), and answers with result sets and errors. The
 // statements run in SQLite (Mono.Data.Sqlite), translated only in the T-SQL forms the project uses.
 using System;
@@ -271,6 +272,13 @@ namespace SqlServer
                 }
             }
             string database = LoginString(message, 68);
+            if (database.Length > 0 && !database.Equals(_name, StringComparison.OrdinalIgnoreCase))
+            {
+                Error(reply, 4060, 11, "Cannot open database \"" + database + "\" requested by the login. The login failed.");
+                Done(reply, 0xFD, 0x02, 0);
+                WriteMessage(stream, reply.ToArray());
+                return;
+            }
             Token(reply, 0xE3, w => { w.Write((byte)1); BVarChar(w, database.Length > 0 ? database : _name); BVarChar(w, "master"); });
             Token(reply, 0xE3, w => { w.Write((byte)7); w.Write((byte)5); w.Write(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); w.Write((byte)0); });
             Token(reply, 0xAD, w => { w.Write((byte)1); w.Write(new byte[] { 0x74, 0, 0, 4 }); BVarChar(w, "Microsoft SQL Server"); w.Write(new byte[] { 15, 0, 0x07, 0xD0 }); });

@@ -164,7 +164,7 @@ namespace BralaTro.Tests
         {
             Sql.Start();
             connection.DataSource = Sql.DataSource;
-            connection.InitialCatalog = "Northwind";
+            connection.InitialCatalog = "Budgets"; // the activity's InitialCatalog names the database
             SqlConnectionStringBuilder builder = WorkflowInvoker.Invoke(connection);
             return (DataTable)WorkflowInvoker.Invoke(new SelectDataTableActivity(), new Dictionary<string, object>
             {

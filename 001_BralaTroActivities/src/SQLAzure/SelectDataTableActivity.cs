@@ -36,7 +36,9 @@ namespace BralaTro.Activities.SQLAzure
             String sqlViewName = SqlViewName.Get(context);
             List<String> columnNames = ColumnNames.Get(context);
 
-            using (SqlConnection sqlConnection = new SqlConnection(SqlConnectionBuilder.Get(context).ToString()))
+            // The catalog argument names the database; a copy keeps the caller's builder as it is.
+            var connectionBuilder = new SqlConnectionStringBuilder(SqlConnectionBuilder.Get(context).ToString()) { InitialCatalog = InitialCatalog.Get(context) };
+            using (SqlConnection sqlConnection = new SqlConnection(connectionBuilder.ToString()))
             {
                 using (SqlCommand command = sqlConnection.CreateCommand())
                 {
