@@ -24,6 +24,30 @@ namespace BralaTro.Tests
         }
 
         [Fact]
+        public void UnloadingTheAddinLeavesAccessRunning()
+        {
+            var connect = new Connect();
+            Array custom = new object[0];
+            connect.OnConnection(Access.Host.Application, Extensibility.ext_ConnectMode.ext_cm_AfterStartup, null, ref custom);
+            bool quit = false;
+            EventHandler quitting = (sender, e) => quit = true;
+            Access.Host.Application.Quitting += quitting;
+            try
+            {
+                connect.OnDisconnection(Extensibility.ext_DisconnectMode.ext_dm_UserClosed, ref custom);
+            }
+            catch (ArgumentException)
+            {
+                // Marshal.FinalReleaseComObject takes only COM objects (README)
+            }
+            finally
+            {
+                Access.Host.Application.Quitting -= quitting;
+            }
+            Assert.False(quit);
+        }
+
+        [Fact]
         public void RibbonNamesOnlyCallbacksThatConnectHasAndImagesItLoads()
         {
             var connect = new Connect();

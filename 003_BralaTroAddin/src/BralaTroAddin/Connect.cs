@@ -276,9 +276,10 @@ namespace BralaTroAddin
 
       try
       {
-        // Quitting with acQuitSaveAll saves all open objects without asking, so unloading the
-        // add-in also closes Access.
-        _application.Quit(AcQuitOption.acQuitSaveAll);
+        // Only when Access itself shuts down: quitting with acQuitSaveAll saves all open objects
+        // without asking, and an add-in that is unloaded leaves Access running.
+        if (disconnectMode == Extensibility.ext_DisconnectMode.ext_dm_HostShutdown)
+          _application.Quit(AcQuitOption.acQuitSaveAll);
 
       }
       catch (Exception)
@@ -381,7 +382,7 @@ namespace BralaTroAddin
     /// <param name="control">IRibbonControl - the control associated with this event</param>
     public void SQLXml_Click(IRibbonControl control)
     {
-      if (_taskPaneControl != null)
+      if (_CTP != null && _taskPaneControl != null)
       {
         if (_taskPaneControl.Controls.Count > 0)
         {
@@ -435,7 +436,7 @@ namespace BralaTroAddin
     {
       RichTextEditor = null;
 
-      if (_taskPaneControl != null)
+      if (_CTP != null && _taskPaneControl != null)
       {
         if (_taskPaneControl.Controls.Count > 0)
         {
@@ -466,7 +467,7 @@ namespace BralaTroAddin
     {
       ManagedObjects = null;
      
-      // Unlike the other two panel buttons, this one also checks _CTP before it deletes.
+      // Like the other two panel buttons, this one checks _CTP before it deletes.
       if (_CTP != null)
       {
         if (_taskPaneControl != null)
@@ -801,6 +802,7 @@ namespace BralaTroAddin
       // table must hold a row for BudgetWorkflow.xaml or reading Fields fails.
       Recordset rs = ThisDatabase.Addin.Application.CurrentDb().OpenRecordset("SELECT [Activity] FROM [Activities] WHERE ActivityName = \"BudgetWorkflow.xaml\"");
       string activityXaml = rs.Fields["Activity"].Value.ToString();
+      rs.Close();
       System.Activities.Activity dynamicActivity = ActivityXamlServices.Load(new StringReader(activityXaml));
 
       try

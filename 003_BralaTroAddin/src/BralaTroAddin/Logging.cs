@@ -60,9 +60,12 @@ namespace BralaTroAddin
             // log size, not with the number of matches.
             get
             {
-                var log = new EventLog(_logName);
-                var entries = new EventLogEntry[log.Entries.Count];
-                log.Entries.CopyTo(entries, 0);
+                EventLogEntry[] entries;
+                using (var log = new EventLog(_logName))
+                {
+                    entries = new EventLogEntry[log.Entries.Count];
+                    log.Entries.CopyTo(entries, 0);
+                }
                 // Matches on InstanceId against the shared event id 9007, so unrelated sources
                 // using that id are returned too.
                 var query = entries.Where(e => e.InstanceId == _eventId);

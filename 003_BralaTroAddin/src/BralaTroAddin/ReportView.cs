@@ -26,7 +26,8 @@ namespace BralaTroAddin
             this.OpenReport();
 
             // This is mainly for the IsLoaded
-            base.Open();
+            if (_report != null)
+                base.Open();
 		}
 
         /// <summary>
@@ -37,7 +38,8 @@ namespace BralaTroAddin
            this.OpenReport(whereCondition);
             
             // This is mainly for the IsLoaded
-            base.Open();
+            if (_report != null)
+                base.Open();
         }
 
         public override string Filter
@@ -80,8 +82,8 @@ namespace BralaTroAddin
             // after DoCmd.OpenReport for that reason.
             _report = (ReportClass)BralaTroAddin.ThisDatabase.Addin.Screen.ActiveReport;
 
-            // A report without a module is closed and dropped, so no surface object is set for it.
-            // Filter and Controls would then fail even though IsLoaded becomes true.
+            // A report without a module is closed and dropped, so no surface object is set for it
+            // and Open leaves IsLoaded unset.
             if (_report.HasModule == false)
             {
                 // Close it and get a new one.
