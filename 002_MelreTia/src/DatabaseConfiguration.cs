@@ -96,10 +96,10 @@ namespace MelreTia
         {
             get
             {
-                // Builds the string from fixed values, so the result is the same on every call.
+                // Built on every read, so it follows later DataSource edits.
                 var connectionStringBuilder = new SqlConnectionStringBuilder();
 
-                connectionStringBuilder.DataSource = ".\\SQLExpress";
+                connectionStringBuilder.DataSource = _dataSource;
                 connectionStringBuilder.InitialCatalog = "Northwind";
                 connectionStringBuilder.Encrypt        = true;
                 // Uses the Windows account of the running process, so no user name or password
