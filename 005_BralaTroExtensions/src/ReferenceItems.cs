@@ -28,8 +28,8 @@ namespace BralaTro.Extensions
                         
             if (ownerActivity != null)
             {
-                // The comparison is exact and case-sensitive, so ".DOCX" matches neither branch.
-                if (Path.GetExtension(docName) == ".docx")
+                // The comparison ignores case, so ".DOCX" is a Word document too.
+                if (Path.GetExtension(docName).ToLowerInvariant() == ".docx")
                 {
                     var contentControls = Common.ContentControls(
                         baseActivity.Expression<string>("Url").ToString(),
@@ -43,7 +43,7 @@ namespace BralaTro.Extensions
                              .Where(c => !c.HasTable)
                              .Select(c => new ListItem { Name = c.Name, Value = c }).ToList();
                 }
-                else if (Path.GetExtension(docName) == ".xlsx")
+                else if (Path.GetExtension(docName).ToLowerInvariant() == ".xlsx")
                 {
                     // These cell entries carry a name but no value.
                     list = new List<ListItem>{

@@ -77,13 +77,17 @@ namespace BralaTro.Extensions
             if (_eb.Converter.GetType() == typeof(QuotedValueExpressionTypeConverter))
             {
                 ListItem selectedItem = nameValueExpressionControl.expressionDataGrid.SelectedItem as ListItem;
-                selectedItem.Value = selectedItem.Name;
-                items.Add(selectedItem);
+                if (selectedItem != null)
+                {
+                    selectedItem.Value = selectedItem.Name;
+                    items.Add(selectedItem);
+                }
             }
             else 
             {
                 List<ListItem> datasource = nameValueExpressionControl.expressionDataGrid.ItemsSource as List<ListItem>;
-                items = datasource.Where(item => item.Value != null).ToList<ListItem>();
+                if (datasource != null)
+                    items = datasource.Where(item => item.Value != null).ToList<ListItem>();
             }
             
             if (_eb.Converter != null)

@@ -31,9 +31,9 @@ namespace BralaTro.Extensions
                 if (sqlConnectionBuilder.ItemType == typeof(Sequence))
                 {
                     var actitities = sqlConnectionBuilder.Properties["Activities"].ComputedValue as Collection<System.Activities.Activity>;
-                    // First() throws when the sequence holds no ConnectionBuilderActivity, so the
-                    // null check below only covers a failed cast.
-                    var activity = actitities.Where(m => (m.GetType() == typeof(ConnectionBuilderActivity))).First() as ConnectionBuilderActivity;
+                    // Null when the sequence holds no ConnectionBuilderActivity; the builder from
+                    // the metadata is then used as it is.
+                    var activity = actitities.Where(m => (m.GetType() == typeof(ConnectionBuilderActivity))).FirstOrDefault() as ConnectionBuilderActivity;
 
                     if (activity != null)
                     {

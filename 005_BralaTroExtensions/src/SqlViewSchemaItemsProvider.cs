@@ -29,8 +29,8 @@ namespace BralaTro.Extensions
                 if (sqlConnectionBuilder.ItemType == typeof(Sequence))
                 {
                     var actitities = sqlConnectionBuilder.Properties["Activities"].ComputedValue as Collection<System.Activities.Activity>;
-                    // First() throws when the sequence holds no ConnectionBuilderActivity.
-                    var activity = actitities.Where(m => (m.GetType() == typeof(ConnectionBuilderActivity))).First() as ConnectionBuilderActivity;
+                    // Null when the sequence holds no ConnectionBuilderActivity.
+                    var activity = actitities.Where(m => (m.GetType() == typeof(ConnectionBuilderActivity))).FirstOrDefault() as ConnectionBuilderActivity;
 
                     if (activity != null)
                     {

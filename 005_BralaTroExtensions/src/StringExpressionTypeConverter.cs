@@ -13,9 +13,9 @@ namespace BralaTro.Extensions
     {
         protected override object CommitedTextExtension(List<ListItem> nameValues)
         {
-            // A null Value in the first item makes the ToString call on the next line throw.
+            // A null Value in the first item gives an empty string too.
             object returnValue = nameValues.Count > 0 ? nameValues[0].Value : string.Empty;
-            return returnValue.ToString();
+            return Convert.ToString(returnValue);
         }
     }
 
@@ -29,7 +29,7 @@ namespace BralaTro.Extensions
         protected override object CommitedTextExtension(List<ListItem> nameValues)
         {
             object returnValue = nameValues.Count > 0 ? nameValues[0].Value : string.Empty;
-            return returnValue.ToString().QuotedValue();
+            return Convert.ToString(returnValue).QuotedValue();
         }
     }
 
