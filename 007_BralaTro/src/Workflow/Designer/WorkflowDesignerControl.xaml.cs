@@ -70,7 +70,8 @@ namespace BralaTro.Workflow.Designer
         public WorkflowDesigner Load(string path)
         {
 
-            // Set before loading so saves target this file even if loading fails.
+            // Set before loading, and cleared again when loading fails, so no edit is saved over a
+            // file that did not load.
             _currentWorkflowPath = path;
 
             try
@@ -78,12 +79,16 @@ namespace BralaTro.Workflow.Designer
                 wd.Load(_currentWorkflowPath);
 
                 // The focus handler is attached only after a successful load; if loading throws,
-                // dView stays unset and later model changes will fail on it.
+                // dView stays unset and model changes are not saved.
                 dView = wd.Context.Services.GetService<DesignerView>();
                 dView.GotFocus += new RoutedEventHandler(dView_GotFocus);
 
             }
-            catch (Exception ) { }
+            catch (Exception )
+            {
+                _currentWorkflowPath = string.Empty;
+                throw;
+            }
 
             return wd;
         }
@@ -108,6 +113,8 @@ namespace BralaTro.Workflow.Designer
 
         void wd_ModelChanged(object sender, EventArgs e)
         {
+            if (dView == null)
+                return;
             // with flush the property grid will lose focus when expressions are created using a visual form
             wd.Flush();
             SaveXamlFile(_currentWorkflowPath, wd.Text);
@@ -344,7 +351,10 @@ namespace BralaTro.Workflow.Designer
                     }
                 }
             }
-            catch (Exception ) { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, path);
+            }
         }
 
         public void OnImportsSatisfied()
