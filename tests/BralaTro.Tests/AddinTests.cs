@@ -26,12 +26,13 @@ namespace BralaTro.Tests
         [Fact]
         public void UnloadingTheAddinLeavesAccessRunning()
         {
+            Microsoft.Office.Interop.Access.Application access = Access.Host.Application;
             var connect = new Connect();
             Array custom = new object[0];
-            connect.OnConnection(Access.Host.Application, Extensibility.ext_ConnectMode.ext_cm_AfterStartup, null, ref custom);
+            connect.OnConnection(access, Extensibility.ext_ConnectMode.ext_cm_AfterStartup, null, ref custom);
             bool quit = false;
             EventHandler quitting = (sender, e) => quit = true;
-            Access.Host.Application.Quitting += quitting;
+            access.Quitting += quitting;
             try
             {
                 connect.OnDisconnection(Extensibility.ext_DisconnectMode.ext_dm_UserClosed, ref custom);
@@ -42,7 +43,7 @@ namespace BralaTro.Tests
             }
             finally
             {
-                Access.Host.Application.Quitting -= quitting;
+                access.Quitting -= quitting;
             }
             Assert.False(quit);
         }
