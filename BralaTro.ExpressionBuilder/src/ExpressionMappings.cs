@@ -26,13 +26,13 @@ namespace BralaTro.ExpressionBuilder
             var items = XDocument.Load(new StringReader(value))
                 .Element("ExpressionMap")
                 .Elements("ModelItem")
-                .Select(MapElem =>
+                .Select(mapElement =>
                     new ExpressionMapping(
-                        (string)MapElem.Attribute("path"),
-                        MapElem,
-                        (string)MapElem.Attribute("converterType"),
-                        (string)MapElem.Attribute("builderType"),
-                        (string)MapElem.Attribute("itemsProviderType"))
+                        (string)mapElement.Attribute("path"),
+                        mapElement,
+                        (string)mapElement.Attribute("converterType"),
+                        (string)mapElement.Attribute("builderType"),
+                        (string)mapElement.Attribute("itemsProviderType"))
                     ).ToDictionary(m => m.Path);
 
             return items;

@@ -17,16 +17,16 @@ namespace BralaTro.Extensions
     public class SampleExpressionForm : Form
     {
         private Action<object> _onUpdated;
-        private IExpressionBuilder _eb;
+        private IExpressionBuilder _expressionBuilder;
         
-        public SampleExpressionForm(IEnumerable<ListItem> metadata, IExpressionBuilder eb, Action<object> onUpdated)
+        public SampleExpressionForm(IEnumerable<ListItem> metadata, IExpressionBuilder expressionBuilder, Action<object> onUpdated)
         {
             Application.EnableVisualStyles();
             InitializeComponent();
             List<ListItem> items = null;
             ModelItem owner = null;
             _onUpdated = onUpdated;
-            _eb = eb;
+            _expressionBuilder = expressionBuilder;
             if (metadata != null)
             {
                 owner = metadata.Where(m => m.Name == "ModelItem").Select(m => m.Value).First() as ModelItem;
@@ -35,14 +35,14 @@ namespace BralaTro.Extensions
                 nameValueExpressionControl.variablesComboBox.ItemsSource = variables;            
                 this.Text = this.Text + " for " + path;
             }
-            if (_eb.ItemsProvider != null)
+            if (_expressionBuilder.ItemsProvider != null)
             {
-                _eb.ItemsProvider.MetaData = metadata;
-                items = _eb.ItemsProvider.Items;
+                _expressionBuilder.ItemsProvider.MetaData = metadata;
+                items = _expressionBuilder.ItemsProvider.Items;
                 
                 nameValueExpressionControl.expressionDataGrid.ItemsSource = items;
             }
-            if(_eb.Converter.GetType() == typeof(QuotedValueExpressionTypeConverter)) 
+            if(_expressionBuilder.Converter.GetType() == typeof(QuotedValueExpressionTypeConverter)) 
             {
                 nameValueExpressionControl.expressionDataGrid.Columns[0].IsReadOnly = true;
                 nameValueExpressionControl.expressionDataGrid.Columns[1].Visibility = System.Windows.Visibility.Hidden;
@@ -74,7 +74,7 @@ namespace BralaTro.Extensions
         {
             List<ListItem> items = new List<ListItem>();
             object commitedText = null;
-            if (_eb.Converter.GetType() == typeof(QuotedValueExpressionTypeConverter))
+            if (_expressionBuilder.Converter.GetType() == typeof(QuotedValueExpressionTypeConverter))
             {
                 ListItem selectedItem = nameValueExpressionControl.expressionDataGrid.SelectedItem as ListItem;
                 if (selectedItem != null)
@@ -90,9 +90,9 @@ namespace BralaTro.Extensions
                     items = datasource.Where(item => item.Value != null).ToList<ListItem>();
             }
             
-            if (_eb.Converter != null)
+            if (_expressionBuilder.Converter != null)
             {
-                commitedText = _eb.Converter.CommitedText(items);
+                commitedText = _expressionBuilder.Converter.CommitedText(items);
             }
             _onUpdated.Invoke(commitedText);
             this.Close();

@@ -30,10 +30,10 @@ namespace BralaTro.Extensions
                 ModelItem sqlConnectionBuilder = ownerActivity.SequenceActivity("SqlConnectionBuilder");
                 if (sqlConnectionBuilder.ItemType == typeof(Sequence))
                 {
-                    var actitities = sqlConnectionBuilder.Properties["Activities"].ComputedValue as Collection<System.Activities.Activity>;
+                    var activities = sqlConnectionBuilder.Properties["Activities"].ComputedValue as Collection<System.Activities.Activity>;
                     // Null when the sequence holds no ConnectionBuilderActivity; the builder from
                     // the metadata is then used as it is.
-                    var activity = actitities.Where(m => (m.GetType() == typeof(ConnectionBuilderActivity))).FirstOrDefault() as ConnectionBuilderActivity;
+                    var activity = activities.Where(m => (m.GetType() == typeof(ConnectionBuilderActivity))).FirstOrDefault() as ConnectionBuilderActivity;
 
                     if (activity != null)
                     {

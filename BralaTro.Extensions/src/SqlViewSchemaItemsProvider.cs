@@ -28,9 +28,9 @@ namespace BralaTro.Extensions
                 ModelItem sqlConnectionBuilder = ownerActivity.SequenceActivity("SqlConnectionBuilder");
                 if (sqlConnectionBuilder.ItemType == typeof(Sequence))
                 {
-                    var actitities = sqlConnectionBuilder.Properties["Activities"].ComputedValue as Collection<System.Activities.Activity>;
+                    var activities = sqlConnectionBuilder.Properties["Activities"].ComputedValue as Collection<System.Activities.Activity>;
                     // Null when the sequence holds no ConnectionBuilderActivity.
-                    var activity = actitities.Where(m => (m.GetType() == typeof(ConnectionBuilderActivity))).FirstOrDefault() as ConnectionBuilderActivity;
+                    var activity = activities.Where(m => (m.GetType() == typeof(ConnectionBuilderActivity))).FirstOrDefault() as ConnectionBuilderActivity;
 
                     if (activity != null)
                     {

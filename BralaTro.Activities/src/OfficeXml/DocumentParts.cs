@@ -155,11 +155,11 @@ namespace BralaTro.Activities.OfficeXml
                         // Matches block, run and cell content controls whose first Tag value
                         // equals the reference exactly; a control without a tag matches none.
                         // Only the first match's text is used.
-                        var iEnum = from c in wordDocument.MainDocumentPart.Document.Body.Descendants()
+                        var matchingTexts = from c in wordDocument.MainDocumentPart.Document.Body.Descendants()
                          where (c is DocumentFormat.OpenXml.Wordprocessing.SdtBlock || c is DocumentFormat.OpenXml.Wordprocessing.SdtRun || c is DocumentFormat.OpenXml.Wordprocessing.SdtCell) &&
                              (((DocumentFormat.OpenXml.Wordprocessing.StringType)c.Descendants<DocumentFormat.OpenXml.Wordprocessing.Tag>().FirstOrDefault())?.Val)?.ToString() == reference
                          select c.InnerText;
-                        value = iEnum.Count() > 0 ? iEnum.First().ToString() : string.Empty;
+                        value = matchingTexts.Count() > 0 ? matchingTexts.First().ToString() : string.Empty;
 
                         // The reference expression is the dictionary key, so two parts with the
                         // same reference make Add throw ArgumentException.
@@ -199,17 +199,17 @@ namespace BralaTro.Activities.OfficeXml
         {
             string value = string.Empty;
             WorksheetPart wsPart = (WorksheetPart)(document.WorkbookPart.GetPartById((string)sheetid));
-            DocumentFormat.OpenXml.Spreadsheet.Cell theSpreadSheet = wsPart.Worksheet.Descendants<SpreadsheetTags.Cell>().Where(c => (string)c.CellReference == reference).FirstOrDefault();
+            DocumentFormat.OpenXml.Spreadsheet.Cell theCell = wsPart.Worksheet.Descendants<SpreadsheetTags.Cell>().Where(c => (string)c.CellReference == reference).FirstOrDefault();
             
-            if (theSpreadSheet != null)
+            if (theCell != null)
             {
                 // Extracting the cell value from the cell element
-                value = theSpreadSheet.InnerText;
+                value = theCell.InnerText;
 
                 // Text
-                if (theSpreadSheet.DataType != null)
+                if (theCell.DataType != null)
                 {
-                    switch (theSpreadSheet.DataType.Value)
+                    switch (theCell.DataType.Value)
                     {
                         case SpreadsheetTags.CellValues.SharedString:
 

@@ -85,9 +85,9 @@ namespace BralaTro.SharePoint
                 get
                 {
                     // The mask holds only ManageWeb; each read makes a new server round trip.
-                    BasePermissions b = new BasePermissions();
-                    b.Set(PermissionKind.ManageWeb);
-                    return _parent.DoesUserHavePermissions(b);
+                    BasePermissions basePermissions = new BasePermissions();
+                    basePermissions.Set(PermissionKind.ManageWeb);
+                    return _parent.DoesUserHavePermissions(basePermissions);
                 }
             }
         }

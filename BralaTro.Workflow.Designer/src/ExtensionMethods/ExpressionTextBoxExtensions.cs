@@ -8,9 +8,9 @@ namespace BralaTro.ExtensionMethods
         /// Returns the property path of the expression binding; throws if the text box has no such
         /// binding.
         /// </summary>
-        public static string ExpressionPath(this ExpressionTextBox etb)
+        public static string ExpressionPath(this ExpressionTextBox expressionTextBox)
         {
-            return etb.GetBindingExpression(ExpressionTextBox.ExpressionProperty).ParentBinding.Path.Path;
+            return expressionTextBox.GetBindingExpression(ExpressionTextBox.ExpressionProperty).ParentBinding.Path.Path;
         }
 
     }

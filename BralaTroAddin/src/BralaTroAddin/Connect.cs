@@ -536,8 +536,8 @@ namespace BralaTroAddin
       }
       else
       {
-        SPCOM.PermissionsForm permissionsFormn = new SPCOM.PermissionsForm();
-        permissionsFormn.ShowDialog();
+        SPCOM.PermissionsForm permissionsForm = new SPCOM.PermissionsForm();
+        permissionsForm.ShowDialog();
 
       }
     }
@@ -868,7 +868,7 @@ namespace BralaTroAddin
             syncEvent.Set();
           },
 
-          OnUnhandledException = ((WorkflowApplicationUnhandledExceptionEventArgs efee) =>
+          OnUnhandledException = ((WorkflowApplicationUnhandledExceptionEventArgs e) =>
           {
             // Terminate ends the workflow on an unhandled exception; Completed then fires with the
             // termination exception and sets the event.

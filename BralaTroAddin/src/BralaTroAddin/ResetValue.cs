@@ -16,15 +16,15 @@ namespace BralaTroAddin
         protected override void Execute(CodeActivityContext context)
         {
           
-            var ArgFormName = this.ArgFormName.Get(context);
-            var ArgTextBoxName = this.ArgTextBoxName.Get(context);
+            var formName = this.ArgFormName.Get(context);
+            var textBoxName = this.ArgTextBoxName.Get(context);
 
-           // ArgFormName and ArgTextBoxName must both be set; a null value throws on ToString, and
+           // formName and textBoxName must both be set; a null value throws on ToString, and
            // the named form must be open in AllForms with a control of that name that is a text
            // box, or the cast fails.
-           TextBox AccessTextBox = (TextBox)ThisDatabase.AllForms[ArgFormName.ToString()].Controls(ArgTextBoxName.ToString());
+           TextBox textBox = (TextBox)ThisDatabase.AllForms[formName.ToString()].Controls(textBoxName.ToString());
            // RGB(0, 0, 0) yields 0, so the border becomes black.
-           AccessTextBox.BorderColor = Information.RGB(0, 0, 0);
+           textBox.BorderColor = Information.RGB(0, 0, 0);
         }
        }
 }

@@ -55,8 +55,8 @@ namespace BralaTroAddin
             var richTextBox = sender as RichTextBox;
             if (richTextBox == null) return;
 
-            var ContextMenu = richTextBox.ContextMenu;
-            ContextMenu.Placement = PlacementMode.MousePoint;
+            var contextMenu = richTextBox.ContextMenu;
+            contextMenu.Placement = PlacementMode.MousePoint;
 
             TextPointer pointer = richTextBox.Selection.End;
             // The spelling error is looked up at the selection end, so suggestions match the word
@@ -78,13 +78,13 @@ namespace BralaTroAddin
             item.CommandTarget = this.richTextBox;
             this.richTextBox.ContextMenu.Items.Insert(1, item);
 
-            MenuItem item3 = new MenuItem();
-            item3.Header = "Paste";
+            MenuItem pasteMI = new MenuItem();
+            pasteMI.Header = "Paste";
             // Paste uses a click handler, not the Paste command, so it acts only when the
             // clipboard holds text.
-            item3.Click += new RoutedEventHandler(pasteMI_Click);
-            item3.CommandTarget = this.richTextBox; ;
-            this.richTextBox.ContextMenu.Items.Insert(2, item3);
+            pasteMI.Click += new RoutedEventHandler(pasteMI_Click);
+            pasteMI.CommandTarget = this.richTextBox; ;
+            this.richTextBox.ContextMenu.Items.Insert(2, pasteMI);
 
             Separator separator = new Separator();
 
@@ -121,33 +121,33 @@ namespace BralaTroAddin
                 this.richTextBox.ContextMenu.Items.Insert(insertPoint, ignoreAllMI);
                 insertPoint++;
 
-                var separator3 = new Separator();
-                this.richTextBox.ContextMenu.Items.Insert(insertPoint, separator3);
+                var ignoreAllSeparator = new Separator();
+                this.richTextBox.ContextMenu.Items.Insert(insertPoint, ignoreAllSeparator);
             }
 
             // ActualHeight and ActualWidth are only measured once the menu is open, so the offsets
             // are set after opening.
-            ContextMenu.IsOpen = true;
-            ContextMenu.HorizontalOffset = 0.0;
-            ContextMenu.VerticalOffset = 0.0;
+            contextMenu.IsOpen = true;
+            contextMenu.HorizontalOffset = 0.0;
+            contextMenu.VerticalOffset = 0.0;
 
             // A width or height left unset is NaN, and then these checks never move the menu.
-            ContextMenu.MaxHeight = richTextBox.Height;
+            contextMenu.MaxHeight = richTextBox.Height;
 
-            if (e.CursorTop + ContextMenu.ActualHeight > (richTextBox.Height - 10))
+            if (e.CursorTop + contextMenu.ActualHeight > (richTextBox.Height - 10))
             {
             // Example: with a height of 200, the cursor at 150 and a menu 80 high, the offset is
             // -30 and the menu moves up.
-            var diff = (int) (richTextBox.Height - e.CursorTop - ContextMenu.ActualHeight);
+            var diff = (int) (richTextBox.Height - e.CursorTop - contextMenu.ActualHeight);
 
-                ContextMenu.VerticalOffset = diff;
+                contextMenu.VerticalOffset = diff;
             }
 
-            if (e.CursorLeft + ContextMenu.ActualWidth > richTextBox.Width)
+            if (e.CursorLeft + contextMenu.ActualWidth > richTextBox.Width)
             {
-                var diff = (int)(richTextBox.Width - e.CursorLeft - ContextMenu.ActualWidth);
+                var diff = (int)(richTextBox.Width - e.CursorLeft - contextMenu.ActualWidth);
 
-                ContextMenu.HorizontalOffset = diff;
+                contextMenu.HorizontalOffset = diff;
             }
 
             // Marking the event handled stops WPF from opening the menu a second time on its own.
@@ -177,10 +177,10 @@ namespace BralaTroAddin
 
             if (this.richTextBox.CaretPosition.Paragraph != null)
             {
-                Inline inlines = richTextBox.CaretPosition.Paragraph.Inlines.FirstInline;
+                Inline firstInline = richTextBox.CaretPosition.Paragraph.Inlines.FirstInline;
 
-                if (inlines != null)
-                    ThisDatabase.Addin.RichTextEditor.headingComboBox.Text = inlines.Name;
+                if (firstInline != null)
+                    ThisDatabase.Addin.RichTextEditor.headingComboBox.Text = firstInline.Name;
             }
 
             var fontWeight = richTextBox.Selection.GetPropertyValue(TextElement.FontWeightProperty);

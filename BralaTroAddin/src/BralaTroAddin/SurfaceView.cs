@@ -106,7 +106,7 @@ namespace BralaTroAddin
         /// </summary>
         public bool FindControl(string name)
         {
-            bool f = false;
+            bool found = false;
 
             if (formClassTypeName == _surfaceObject.GetType().ToString())
             {
@@ -114,7 +114,7 @@ namespace BralaTroAddin
                 {
                     if (c.Name == name)
                     {
-                        f = true;
+                        found = true;
                         break;
                     }
                 }
@@ -125,13 +125,13 @@ namespace BralaTroAddin
                 {
                     if (c.Name == name)
                     {
-                        f = true;
+                        found = true;
                         break;
                     }
                 }
             }
 
-            return f;
+            return found;
         }
 
         /// <summary>

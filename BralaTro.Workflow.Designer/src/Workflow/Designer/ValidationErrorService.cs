@@ -11,27 +11,27 @@ namespace BralaTro.Workflow.Designer
     /// </summary>
     public class ValidationErrorService : IValidationErrorService
     {
-        ListBox lb;
+        ListBox listBox;
 
         public ValidationErrorService(ListBox listBox)
         {
-            lb = listBox;
+            this.listBox = listBox;
         }
         public void ShowValidationErrors(IList<ValidationErrorInfo> errors)
         {
             // Each call replaces the whole list, so only the latest set of errors is shown.
-            lb.Items.Clear();
+            listBox.Items.Clear();
             foreach (ValidationErrorInfo e in errors)
             {
                 // Errors tied to a property get a "Property: message" prefix, others show the
                 // message alone.
                 if (String.IsNullOrEmpty(e.PropertyName))
                 {
-                    lb.Items.Add(e.Message);
+                    listBox.Items.Add(e.Message);
                 }
                 else
                 {
-                    lb.Items.Add(String.Format("{0}: {1}", e.PropertyName, e.Message));
+                    listBox.Items.Add(String.Format("{0}: {1}", e.PropertyName, e.Message));
                 }
             }
         }

@@ -56,8 +56,8 @@ namespace BralaTro.Workflow.Designer
 
             // Registers the built-in activity designers; without it the standard activities show
             // no designers.
-            DesignerMetadata dm = new DesignerMetadata();
-            dm.Register();
+            DesignerMetadata designerMetadata = new DesignerMetadata();
+            designerMetadata.Register();
             // The toolbox is built before the designer so the flowchart tool list is ready before
             // any selection event.
             toolboxControl = CreateToolbox();
@@ -124,8 +124,8 @@ namespace BralaTro.Workflow.Designer
 
         void dView_GotFocus(object sender, RoutedEventArgs e)
         {
-            DesignerView v = (DesignerView)sender;
-            if (v.FocusedViewElement != null)
+            DesignerView view = (DesignerView)sender;
+            if (view.FocusedViewElement != null)
             {
                 Selection selection = this.wd.Context.Items.GetValue<Selection>();
                 if (selection != null)
@@ -153,14 +153,14 @@ namespace BralaTro.Workflow.Designer
 
                 // Focus from an expression text box passes its bound property path, owning
                 // activity and current expression to the editor.
-                ExpressionTextBox exptb = e.OriginalSource as ExpressionTextBox;
-                if (exptb != null)
+                ExpressionTextBox expressionTextBox = e.OriginalSource as ExpressionTextBox;
+                if (expressionTextBox != null)
                 {
                     ModelItem mi = null;
-                    if (exptb.Expression != null)
-                        mi = exptb.Expression.Source.Value;
+                    if (expressionTextBox.Expression != null)
+                        mi = expressionTextBox.Expression.Source.Value;
 
-                    this.SetInstanceExpression(exptb.ExpressionPath(), exptb.OwnerActivity, mi);
+                    this.SetInstanceExpression(expressionTextBox.ExpressionPath(), expressionTextBox.OwnerActivity, mi);
                 }
 
                 // Most Activities
@@ -184,12 +184,12 @@ namespace BralaTro.Workflow.Designer
         /// <summary>
         /// Does nothing until the editor service has created an editor instance.
         /// </summary>
-        private void SetInstanceExpression (string path, ModelItem owneractivity, ModelItem expressionModelItem )
+        private void SetInstanceExpression (string path, ModelItem ownerActivity, ModelItem expressionModelItem )
         {
             if( this.expressionEditorService.instance != null)
             {
                 this.expressionEditorService.instance.ExpressionPath = path;
-                this.expressionEditorService.instance.OwnerActivity = owneractivity;
+                this.expressionEditorService.instance.OwnerActivity = ownerActivity;
                 this.expressionEditorService.instance.ExpressionModelItem = expressionModelItem;
             }
         }
@@ -281,12 +281,12 @@ namespace BralaTro.Workflow.Designer
                 if (category.CategoryName == "Flowchart")
                 {
                     flowchartCategory = category;
-                    foreach (ToolboxItemWrapper tiw in category.Tools)
+                    foreach (ToolboxItemWrapper toolboxItem in category.Tools)
                     {
-                        if (tiw.Type == typeof(FlowDecision) ||
-                            tiw.Type == typeof(FlowSwitch<>))
+                        if (toolboxItem.Type == typeof(FlowDecision) ||
+                            toolboxItem.Type == typeof(FlowSwitch<>))
                         {
-                            flowchartActivities.Add(tiw);
+                            flowchartActivities.Add(toolboxItem);
                         }
                     }
                 }

@@ -5,7 +5,7 @@ using System.Windows.Documents;
 
 namespace MelreTia.ExtensionMethods
 {
-  public static class RichTextBoxExrensions
+  public static class RichTextBoxExtensions
   {
     public static string DocumentText(this RichTextBox richTextBox)
     {
