@@ -23,7 +23,7 @@ namespace BralaTro.ExpressionBuilder
         public static Dictionary<string, ExpressionMapping> Fill(string value)
         {
             // ReSharper disable PossibleNullReferenceException
-            var items = XDocument.Load(new StringReader(value))
+            return XDocument.Load(new StringReader(value))
                 .Element("ExpressionMap")
                 .Elements("ModelItem")
                 .Select(mapElement =>
@@ -34,8 +34,6 @@ namespace BralaTro.ExpressionBuilder
                         (string)mapElement.Attribute("builderType"),
                         (string)mapElement.Attribute("itemsProviderType"))
                     ).ToDictionary(m => m.Path);
-
-            return items;
             // ReSharper restore PossibleNullReferenceException
         }
     }

@@ -22,7 +22,7 @@ namespace BralaTro.Extensions
             // here.
             var connectionStringBuilder = ownerActivity.Expression<SqlConnectionStringBuilder>("SqlConnectionBuilder") as SqlConnectionStringBuilder;
 
-            return Common.ViewNames(connectionStringBuilder); ;
+            return Common.ViewNames(connectionStringBuilder);
         }
     }
 }

@@ -20,8 +20,7 @@ namespace MelreTia
     protected override void Execute(CodeActivityContext context)
     {
       // The lookup throws unless the project has a form named TaskPanel.
-      bool isLoaded = ThisDatabase.AllForms["TaskPanel"].IsLoaded;
-      if (isLoaded == false)
+      if (ThisDatabase.AllForms["TaskPanel"].IsLoaded == false)
       {
         TaskPanel taskPanel = new TaskPanel();
         // A new panel takes the condition when it opens, while a panel that is already open is

@@ -157,7 +157,7 @@ namespace BralaTro.Activities.OfficeXml
                         // Only the first match's text is used.
                         var matchingTexts = from c in wordDocument.MainDocumentPart.Document.Body.Descendants()
                          where (c is DocumentFormat.OpenXml.Wordprocessing.SdtBlock || c is DocumentFormat.OpenXml.Wordprocessing.SdtRun || c is DocumentFormat.OpenXml.Wordprocessing.SdtCell) &&
-                             (((DocumentFormat.OpenXml.Wordprocessing.StringType)c.Descendants<DocumentFormat.OpenXml.Wordprocessing.Tag>().FirstOrDefault())?.Val)?.ToString() == reference
+                             c.Descendants<DocumentFormat.OpenXml.Wordprocessing.Tag>().FirstOrDefault()?.Val?.ToString() == reference
                          select c.InnerText;
                         value = matchingTexts.Count() > 0 ? matchingTexts.First().ToString() : string.Empty;
 
@@ -198,7 +198,7 @@ namespace BralaTro.Activities.OfficeXml
         private string GetCellValue(SpreadsheetDocument document, StringValue sheetid, string reference)
         {
             string value = string.Empty;
-            WorksheetPart wsPart = (WorksheetPart)(document.WorkbookPart.GetPartById((string)sheetid));
+            WorksheetPart wsPart = (WorksheetPart)(document.WorkbookPart.GetPartById(sheetid));
             DocumentFormat.OpenXml.Spreadsheet.Cell theCell = wsPart.Worksheet.Descendants<SpreadsheetTags.Cell>().Where(c => (string)c.CellReference == reference).FirstOrDefault();
             
             if (theCell != null)

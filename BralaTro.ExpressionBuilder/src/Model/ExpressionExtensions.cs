@@ -43,8 +43,7 @@ namespace BralaTro.ExpressionBuilder.Model
         /// <returns></returns>
         public static object Expression<T>(this ModelItem modelItem, string path)
         {
-            System.Activities.InArgument<T> argument = null;
-            argument = modelItem.Properties[path].ComputedValue as System.Activities.InArgument<T>;
+            System.Activities.InArgument<T> argument = modelItem.Properties[path].ComputedValue as System.Activities.InArgument<T>;
             if (argument != null && argument.Expression is System.Activities.Expressions.Literal<T>)
                 return ((System.Activities.Expressions.Literal<T>)argument.Expression).Value;
             return argument != null ? argument.Expression.ToString() : string.Empty;

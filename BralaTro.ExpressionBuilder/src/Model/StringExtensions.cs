@@ -16,7 +16,7 @@ namespace BralaTro.ExpressionBuilder.Model
         public static string NonQuotedValue(this string value)
         {
             value = value != null ? value : string.Empty;
-            return ((value as string).Replace("\"", string.Empty));
+            return (value.Replace("\"", string.Empty));
         }
     }
 }

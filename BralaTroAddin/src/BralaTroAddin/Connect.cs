@@ -229,7 +229,7 @@ namespace BralaTroAddin
       // code in the database that reads COMAddIn.Object.
       try
       {
-        ((COMAddIn)_addInInstance).Object = this;
+        _addInInstance.Object = this;
 
       }
       catch (Exception e)
@@ -815,7 +815,7 @@ namespace BralaTroAddin
           { "ArgBudget", Convert.ToInt32(Budget.Value)}
         };
         // WorkflowInvoker runs the workflow on this thread and blocks until it finishes.
-        IDictionary<string, object> outputs = WorkflowInvoker.Invoke(dynamicActivity, parametersdictionary);
+        WorkflowInvoker.Invoke(dynamicActivity, parametersdictionary);
 
       }
       catch (InvalidOperationException ie)
@@ -858,8 +858,6 @@ namespace BralaTroAddin
         {
           Completed = delegate(WorkflowApplicationCompletedEventArgs wfe)
           {
-            IDictionary<string, Object> outputs = wfe.Outputs;
-
             syncEvent.Set();
           },
 

@@ -136,7 +136,7 @@ namespace BralaTroAddin
         /// </summary>
         /// <param name="KeyCode"></param>
         /// <param name="Shift"></param>
-        void _form_KeyDown(ref short KeyCode, ref short Shift)
+        new void _form_KeyDown(ref short KeyCode, ref short Shift)
         {
             // The shared editor forwarding runs first, so handlers see KeyCode already zeroed for
             // any key that was consumed.

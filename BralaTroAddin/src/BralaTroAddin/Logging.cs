@@ -68,8 +68,7 @@ namespace BralaTroAddin
                 }
                 // Matches on InstanceId against the shared event id 9007, so unrelated sources
                 // using that id are returned too.
-                var query = entries.Where(e => e.InstanceId == _eventId);
-                return query;
+                return entries.Where(e => e.InstanceId == _eventId);
             }
         }
 

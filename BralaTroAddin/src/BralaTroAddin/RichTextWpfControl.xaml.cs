@@ -83,7 +83,7 @@ namespace BralaTroAddin
             // Paste uses a click handler, not the Paste command, so it acts only when the
             // clipboard holds text.
             pasteMI.Click += new RoutedEventHandler(pasteMI_Click);
-            pasteMI.CommandTarget = this.richTextBox; ;
+            pasteMI.CommandTarget = this.richTextBox;
             this.richTextBox.ContextMenu.Items.Insert(2, pasteMI);
 
             Separator separator = new Separator();

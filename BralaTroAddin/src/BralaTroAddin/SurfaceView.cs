@@ -151,8 +151,7 @@ namespace BralaTroAddin
                     // Focus the rich text box so the Copy, Paste, or Cut command targets the correct control.
                     text.Focus();
 
-                    // Key code 46 corresponds to the 'Del' key.
-                    if (KeyCode == (short)46 && Shift == (short)0)
+                    if (KeyCode == (short)System.Windows.Forms.Keys.Delete && Shift == 0)
                     {
                         // A synthetic WPF KeyDown for Delete is raised through the input manager,
                         // so the rich text box handles it as if it had been typed.
@@ -163,26 +162,24 @@ namespace BralaTroAddin
                         KeyCode = 0; }
                                         
                     // Shift 2 is the Ctrl modifier, for ctrl+*
-                    if (Shift == (short)2)
+                    if (Shift == 2)
                     {
-                        // 67, 86 and 88 are the key codes of C, V and X. Each one handled is
-                        // zeroed so Access ignores it.
+                        // Each key handled is zeroed so Access ignores it.
                         switch (KeyCode)
                         {
-                            case 67:
+                            case (short)System.Windows.Forms.Keys.C:
                                 text.Copy();
                                 KeyCode = 0;
                                 break;
-                            case 86:
+                            case (short)System.Windows.Forms.Keys.V:
                                 text.Paste();
                                 KeyCode = 0;
                                 break;
-                            case 88:
+                            case (short)System.Windows.Forms.Keys.X:
                                 text.Cut();
                                 KeyCode = 0;
                                 break;
-                            // Ctrl-W
-                            case 87:
+                            case (short)System.Windows.Forms.Keys.W:
                     	    break;
                         }
 

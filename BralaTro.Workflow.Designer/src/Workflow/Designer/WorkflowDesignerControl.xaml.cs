@@ -214,12 +214,10 @@ namespace BralaTro.Workflow.Designer
                 // other selection removes them.
                 if (flowchartCategory != null && wd.ContextMenu != null)
                 {
-                    ToolboxItemWrapper flowchartItem;
                     if (mi.ItemType == typeof(Flowchart))
                     {
-                        foreach (ToolboxItemWrapper item2 in flowchartActivities)
+                        foreach (ToolboxItemWrapper flowchartItem in flowchartActivities)
                         {
-                            flowchartItem = item2;
                             // The Contains check keeps repeated Flowchart selections from adding
                             // the tools again.
                             if (!flowchartCategory.Tools.Contains(flowchartItem))
@@ -230,9 +228,8 @@ namespace BralaTro.Workflow.Designer
                     }
                     else
                     {
-                        foreach (ToolboxItemWrapper item2 in flowchartActivities)
+                        foreach (ToolboxItemWrapper flowchartItem in flowchartActivities)
                         {
-                            flowchartItem = item2;
                             flowchartCategory.Tools.Remove(flowchartItem);
                         }
                     }

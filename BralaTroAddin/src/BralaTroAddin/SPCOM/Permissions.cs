@@ -46,9 +46,7 @@ namespace BralaTroAddin.SPCOM
             get
             {
                 // Every read runs a fresh query on the service, with no caching.
-                var userCollection = DataContext.UserInformationList.Execute();
-                List<UserInformationListItem> userCollectionList = userCollection.ToList();
-                return userCollectionList;
+                return DataContext.UserInformationList.Execute().ToList();
             }
         }
 
