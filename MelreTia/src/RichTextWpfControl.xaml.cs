@@ -8,7 +8,7 @@ using System.Windows.Media.Animation;
 namespace MelreTia
 {
     /// <summary>
-    /// Interaction logic for RichTextWpFControl.xaml
+    /// Interaction logic for RichTextWpfControl.xaml
     /// </summary>
     public partial class RichTextWpfControl : UserControl
     {
@@ -59,11 +59,11 @@ namespace MelreTia
 
             // Paste runs through a click handler rather than a command, so it only pastes when the
             // clipboard holds text.
-            MenuItem _menuItem0 = new MenuItem();
-            _menuItem0.Header = "Paste";
-            _menuItem0.Click += pasteMI_Click;
-            _menuItem0.CommandTarget = richTextBox;
-            richTextBox.ContextMenu.Items.Insert(2, _menuItem0);
+            MenuItem _pasteMenuItem = new MenuItem();
+            _pasteMenuItem.Header = "Paste";
+            _pasteMenuItem.Click += pasteMI_Click;
+            _pasteMenuItem.CommandTarget = richTextBox;
+            richTextBox.ContextMenu.Items.Insert(2, _pasteMenuItem);
 
             Separator _separator = new Separator();
             richTextBox.ContextMenu.Items.Insert(3, _separator);
@@ -73,13 +73,13 @@ namespace MelreTia
             int i = 4;
             if (_spellingError != null)
             {
-                foreach (String sugg in _spellingError.Suggestions)
+                foreach (String suggestion in _spellingError.Suggestions)
                 {
                     _menuItem = new MenuItem();
-                    _menuItem.Header = sugg;
+                    _menuItem.Header = suggestion;
                     _menuItem.FontWeight = FontWeights.Bold;
                     _menuItem.Command = EditingCommands.CorrectSpellingError;
-                    _menuItem.CommandParameter = sugg;
+                    _menuItem.CommandParameter = suggestion;
                     _menuItem.CommandTarget = richTextBox;
                     richTextBox.ContextMenu.Items.Insert(i, _menuItem);
                     i++;
@@ -89,15 +89,15 @@ namespace MelreTia
                 richTextBox.ContextMenu.Items.Insert(i, _separator);
                 i++;
 
-                MenuItem _menuItem1 = new MenuItem();
-                _menuItem1.Header = "Ignore All";
-                _menuItem1.Command = EditingCommands.IgnoreSpellingError;
-                _menuItem1.CommandTarget = richTextBox;
-                richTextBox.ContextMenu.Items.Insert(i, _menuItem1);
+                MenuItem _ignoreAllMenuItem = new MenuItem();
+                _ignoreAllMenuItem.Header = "Ignore All";
+                _ignoreAllMenuItem.Command = EditingCommands.IgnoreSpellingError;
+                _ignoreAllMenuItem.CommandTarget = richTextBox;
+                richTextBox.ContextMenu.Items.Insert(i, _ignoreAllMenuItem);
                 i++;
 
-                Separator _separator1 = new Separator();
-                richTextBox.ContextMenu.Items.Insert(i, _separator1);
+                Separator _ignoreAllSeparator = new Separator();
+                richTextBox.ContextMenu.Items.Insert(i, _ignoreAllSeparator);
             }
 
             _contextMenu.IsOpen = true;
@@ -111,13 +111,13 @@ namespace MelreTia
             {
                 // A negative offset moves the menu up; for example, a height of 200, cursor at 150
                 // and menu 80 high gives -30.
-                int v = (int)(richTextBox.Height - e.CursorTop - _contextMenu.ActualHeight);
-                _contextMenu.VerticalOffset = v;
+                int verticalOffset = (int)(richTextBox.Height - e.CursorTop - _contextMenu.ActualHeight);
+                _contextMenu.VerticalOffset = verticalOffset;
             }
             if (e.CursorLeft + _contextMenu.ActualWidth > richTextBox.Width)
             {
-                int h = (int)(richTextBox.Width - e.CursorLeft - _contextMenu.ActualWidth);
-                _contextMenu.HorizontalOffset = h;
+                int horizontalOffset = (int)(richTextBox.Width - e.CursorLeft - _contextMenu.ActualWidth);
+                _contextMenu.HorizontalOffset = horizontalOffset;
             }
 
             // Marking the event handled stops the built-in menu from opening over the custom one.
@@ -142,14 +142,14 @@ namespace MelreTia
             ThisDatabase.Addin.RichTextEditor.headingComboBox.Text = string.Empty;
             if (richTextBox.CaretPosition.Paragraph != null)
             {
-                Inline il = richTextBox.CaretPosition.Paragraph.Inlines.FirstInline;
-                if (il != null) ThisDatabase.Addin.RichTextEditor.headingComboBox.Text = il.Name;
+                Inline firstInline = richTextBox.CaretPosition.Paragraph.Inlines.FirstInline;
+                if (firstInline != null) ThisDatabase.Addin.RichTextEditor.headingComboBox.Text = firstInline.Name;
             }
 
             //Update the RibbonItems
-            object _temp = richTextBox.Selection.GetPropertyValue(TextBlock.FontWeightProperty);
+            object _fontWeight = richTextBox.Selection.GetPropertyValue(TextBlock.FontWeightProperty);
             ThisDatabase.Addin.RichTextEditor.boldToolStripButton.Checked = false;
-            if (_temp.ToString() == "Bold") ThisDatabase.Addin.RichTextEditor.boldToolStripButton.Checked = true;
+            if (_fontWeight.ToString() == "Bold") ThisDatabase.Addin.RichTextEditor.boldToolStripButton.Checked = true;
         }
 
         #endregion
