@@ -866,7 +866,7 @@ namespace BralaTroAddin
             syncEvent.Set();
           },
 
-          OnUnhandledException = ((WorkflowApplicationUnhandledExceptionEventArgs e) =>
+          OnUnhandledException = ((WorkflowApplicationUnhandledExceptionEventArgs wfe) =>
           {
             // Terminate ends the workflow on an unhandled exception; Completed then fires with the
             // termination exception and sets the event.
