@@ -583,9 +583,9 @@ namespace BralaTroAddin
           if (SqlXmlDataGrid.Visible)
           {
             // load data
-            mshtml.HTMLTable tableBodyId = wbc.HtmlDocument.getElementById("AnalysisTable") as mshtml.HTMLTable;
-            tableBodyId.cellPadding = 5;
-            tableBodyId.border = 1;
+            mshtml.HTMLTable analysisTable = wbc.HtmlDocument.getElementById("AnalysisTable") as mshtml.HTMLTable;
+            analysisTable.cellPadding = 5;
+            analysisTable.border = 1;
 
             mshtml.HTMLTableRow htmlTableRow;
             mshtml.HTMLTableCell htmlTableCell;
@@ -593,10 +593,10 @@ namespace BralaTroAddin
 
             // The row count is read once because every deleteRow(-1) removes the last row and
             // shrinks rows.length; looping on the live length would stop halfway.
-            int rowCount = tableBodyId.rows.length;
+            int rowCount = analysisTable.rows.length;
             for (int rCnt = 0; rCnt < rowCount; rCnt++)
             {
-              tableBodyId.deleteRow(-1);
+              analysisTable.deleteRow(-1);
 
             }
 
@@ -605,7 +605,7 @@ namespace BralaTroAddin
             if (selectedIndex == 0)
             {
 
-              htmlTableRow = tableBodyId.insertRow(-1) as mshtml.HTMLTableRow;
+              htmlTableRow = analysisTable.insertRow(-1) as mshtml.HTMLTableRow;
 
               // Only the first four grid columns are shown; the grid must have at least four
               // columns or Columns[cCnt] throws.
@@ -622,7 +622,7 @@ namespace BralaTroAddin
 
               foreach (DataRow row in SqlXmlDataGrid.CurrentDataRow.Table.Rows)
               {
-                htmlTableRow = tableBodyId.insertRow(-1) as mshtml.HTMLTableRow;
+                htmlTableRow = analysisTable.insertRow(-1) as mshtml.HTMLTableRow;
 
                 for (int cCnt = 0; cCnt < 4; cCnt++)
                 {
@@ -633,13 +633,13 @@ namespace BralaTroAddin
                 }
               }
 
-              tableBodyId.style.display = "block";
+              analysisTable.style.display = "block";
             }
             else if (selectedIndex == 1)
             {
               // Index 1 builds the transpose: the first row numbers the data rows from 0 after a
               // blank corner cell, and each later row holds one column across all data rows.
-              htmlTableRow = tableBodyId.insertRow(-1) as mshtml.HTMLTableRow;
+              htmlTableRow = analysisTable.insertRow(-1) as mshtml.HTMLTableRow;
               htmlTableCell = htmlTableRow.insertCell(-1) as mshtml.HTMLTableCell;
               htmlTableCell.style.background = "silver";
 
@@ -654,7 +654,7 @@ namespace BralaTroAddin
 
               for (int cCnt = 0; cCnt < 4; cCnt++)
               {
-                htmlTableRow = tableBodyId.insertRow(-1) as mshtml.HTMLTableRow;
+                htmlTableRow = analysisTable.insertRow(-1) as mshtml.HTMLTableRow;
                 htmlTableCell = htmlTableRow.insertCell(-1) as mshtml.HTMLTableCell;
 
                 columnName = SqlXmlDataGrid.sp_SelectByIdListDataGridView.Columns[cCnt].DataPropertyName.ToString();
@@ -669,7 +669,7 @@ namespace BralaTroAddin
                 }
               }
 
-              tableBodyId.style.display = "block";
+              analysisTable.style.display = "block";
             }
           }
         }
